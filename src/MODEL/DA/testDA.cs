@@ -1,0 +1,11 @@
+using System.Web;
+
+namespace IxleMex.MODEL.DA
+{
+    public class testDA
+    {
+        public testDA()
+        {
+        }
+    }
+}

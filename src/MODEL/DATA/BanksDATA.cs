@@ -1,0 +1,11 @@
+using System;
+
+
+namespace IxleMex.MODEL.DATA
+{
+    public class BanksDATA
+    {
+        public int BankId { get; set; }
+        public String BankName { get; set; }
+    }
+}
