@@ -37,9 +37,9 @@ namespace IxleMex.MODEL.DA
         }
 
      
-        public DataSet FindSarfaslDataSet(string Criteria)
+        public System.Data.DataSet FindSarfaslDataSet(string Criteria)
         {
-            DataSet theDataSet = new DataSet();
+            System.Data.DataSet theDataSet = new System.Data.DataSet();
 
             using (SqlConnection SqlCon = new SqlConnection(_ConSTR))
             {

@@ -96,7 +96,7 @@ namespace IxleMex.MODEL.DA
             String Tafzili_init="";
             
             SarfaslDA sarfaslDA= new SarfaslDA();
-            DataSet ds = sarfaslDA.FindSarfaslDataSet(" Where Col_Code='" + Col_Code + "' AND Moien_Code<>'' AND Tafzili_Code='' AND Description=''");
+            System.Data.DataSet ds = sarfaslDA.FindSarfaslDataSet(" Where Col_Code='" + Col_Code + "' AND Moien_Code<>'' AND Tafzili_Code='' AND Description=''");
 
             for (int i = 0; i < ds.Tables["Sarfasl"].Rows.Count; i++)
             {
