@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="IxleMex.cs" Class="IxleMex.IxleMex" %>
