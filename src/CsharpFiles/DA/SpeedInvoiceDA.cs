@@ -280,7 +280,7 @@ namespace IxleMex.MODEL.DA
                     string S = "Update SpeedInvoice  set CustomerId=@CustomerId," +
                                              " InvoiceVasetehId=@InvoiceVasetehId,UserId=@UserId,StatusId=@StatusId," +
                                              " StartDate=@StartDate,StartTime=@StartTime, DeskNumber=@DeskNumber ,Outer_Order=@Outer_Order ," +
-                                             " FNaghd=@FNaghd ,FNesieh=@FNesieh , SubTotalPrice=@SubTotalPrice ,TotalDiscount=@TotalDiscount ,TotalCharge=@TotalCharge ,TotalPrice=@TotalPrice , " +
+                                             " FNaghd=@FNaghd ,FNesieh=@FNesieh ,Fcart=@Fcart , SubTotalPrice=@SubTotalPrice ,TotalDiscount=@TotalDiscount ,TotalCharge=@TotalCharge ,TotalPrice=@TotalPrice , " +
                                              " Description=@Description ,TotalProduct=@TotalProduct , " +
                                              " SaveFlag=@SaveFlag  , InvoiceType=@InvoiceType, ShiftId=@ShiftId , LocationId=@LocationId , FewGuest=@FewGuest,GerdShodeh=@GerdShodeh,SumMaliat=@SumMaliat,SumAvarez=@SumAvarez " +
                                              " where SpeedInvoiceId=@SpeedInvoiceId ";
@@ -296,6 +296,7 @@ namespace IxleMex.MODEL.DA
                         Outer_Order = myData.Outer_Order,
                         FNaghd = myData.FNaghd,
                         FNesieh = myData.FNesieh,
+                        Fcart = myData.Fcart,
                         SubTotalPrice = myData.SubTotalPrice,
                         TotalDiscount = myData.TotalDiscount,
                         TotalCharge = myData.TotalCharge,
@@ -617,6 +618,7 @@ namespace IxleMex.MODEL.DA
                             TimeWork = CommonDA.FixedMyNumber((60 * Few * Convert.ToDecimal(myTomorrow.Subtract(myToday).TotalHours)).ToString());
                             MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["TimeWork"] = TimeWork;
                         }
+                        MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["TimeWork"] = TimeWork;
 
 
                     }
@@ -840,6 +842,7 @@ namespace IxleMex.MODEL.DA
                             TimeWork = CommonDA.FixedMyNumber((60 * Few * Convert.ToDecimal(myTomorrow.Subtract(myToday).TotalHours)).ToString());
                             MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["TimeWork"] = TimeWork;
                         }
+                        MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["TimeWork"] = TimeWork;
 
 
                     }
