@@ -297,9 +297,9 @@ static class Translate
                                 if (t[j].IsOp("(")) d++; else if (t[j].IsOp(")")) d--;
                                 else if (d == 1 && t[j].Is("AS"))
                                 {
-                                    var ty = Code(t.GetRange(j + 1, close - j - 1));
+                                    var ty = SqliteType(Code(t.GetRange(j + 1, close - j - 1))); // before the type's tokens are blanked
                                     for (int q = j + 1; q < close; q++) t[q].Text = "";
-                                    t[j + 1].Text = " " + SqliteType(ty);
+                                    t[j + 1].Text = " " + ty;
                                     break;
                                 }
                             }
@@ -314,10 +314,10 @@ static class Translate
                                 else if (d == 1 && t[j].IsOp(",")) { if (comma < 0) comma = j; else if (comma2 < 0) comma2 = j; }
                             }
                             if (comma < 0) break;
-                            var ty = Code(t.GetRange(nx + 1, comma - nx - 1));
+                            var ty = SqliteType(Code(t.GetRange(nx + 1, comma - nx - 1))); // before the type's tokens are blanked
                             for (int q = nx + 1; q <= comma; q++) t[q].Text = "";
                             if (comma2 > 0) for (int q = comma2; q < close; q++) t[q].Text = "";
-                            k.Text = "CAST"; t[close].Text = " AS " + SqliteType(ty) + ")";
+                            k.Text = "CAST"; t[close].Text = " AS " + ty + ")";
                             break;
                         }
                 }

@@ -73,7 +73,7 @@ namespace IxleMex.MODEL.DA
                 {
                     if (LoadProductPicture)
                     {
-                        string q = "SELECT     dbo.PPC_ProductMenuItem.PPC_ProductMenuItemId, dbo.PPC_ProductMenuItem.PPC_ProductMenuId," +
+                        string q = "SELECT     dbo.PPC_ProductMenuItem.PPC_ProductMenuItemId AS ProductMenuItemId, dbo.PPC_ProductMenuItem.PPC_ProductMenuId AS ProductMenuId," +
                     " dbo.PPC_ProductMenuItem.ButtonNo, dbo.Product.AnbarId, dbo.Product.ProductId,dbo.Product.PlaceId,dbo.Product.KitchenId, dbo.PPC_ProductMenuItem.ProductCode, dbo.PPC_ProductMenuItem.ProductMinName, " +
                     " dbo.PPC_ProductMenuItem.IsActive, dbo.Product.Description, dbo.Product.Picture, dbo.Product.ProductName, dbo.Product.SalePrice, " +
                     " ISNULL(dbo.PPC_ProductMenuItem.HasOtherKitchen,0) AS HasOtherKitchen, " +
@@ -85,7 +85,7 @@ namespace IxleMex.MODEL.DA
                     }
                     else
                     {
-                        string q = "SELECT     dbo.PPC_ProductMenuItem.PPC_ProductMenuItemId, dbo.PPC_ProductMenuItem.PPC_ProductMenuId," +
+                        string q = "SELECT     dbo.PPC_ProductMenuItem.PPC_ProductMenuItemId AS ProductMenuItemId, dbo.PPC_ProductMenuItem.PPC_ProductMenuId AS ProductMenuId," +
                     " dbo.PPC_ProductMenuItem.ButtonNo, dbo.Product.AnbarId, dbo.Product.ProductId,dbo.Product.PlaceId,dbo.Product.KitchenId, dbo.PPC_ProductMenuItem.ProductCode, dbo.PPC_ProductMenuItem.ProductMinName, " +
                     " dbo.PPC_ProductMenuItem.IsActive, dbo.Product.Description, NULL AS Picture, dbo.Product.ProductName, dbo.Product.SalePrice, " +
                     " ISNULL(dbo.PPC_ProductMenuItem.HasOtherKitchen,0) AS HasOtherKitchen, " +

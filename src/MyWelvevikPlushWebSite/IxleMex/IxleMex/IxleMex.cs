@@ -43,7 +43,7 @@ using System;
         public List<CustomerDATA> FindAllCustomerForRestoran(string Criteria)
         {
             CustomerDA myCustomerDa = new CustomerDA();
-            return myCustomerDa.FindAllCustomer(Criteria);
+            return myCustomerDa.FindAllCustomerForRestoran(Criteria);
         }
         #endregion
 
