@@ -2465,7 +2465,6 @@ using System;
             Kitchen_DataSet DsKitchen = new Kitchen_DataSet();
             int i = 0;
             IList<PublicRestPrinterItemKitchenDATA> ItemPublic;
-            if (FewPrintBoofeh > 0)
             {
                 for (i = 0; i < Ds.Tables["اطلاعات فاکتور"].Rows.Count; i++)
                 {
