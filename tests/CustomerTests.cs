@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
@@ -8,22 +7,6 @@ namespace IxleMex.Tests
     public class CustomerTests : ServiceTest
     {
         public CustomerTests(ServiceFixture fixture) : base(fixture) { }
-
-        private static object[] Row(string sql)
-        {
-            using (var connection = new SqlConnection(Db.ConnectionString))
-            using (var command = new SqlCommand(sql, connection))
-            {
-                connection.Open();
-                using (var reader = command.ExecuteReader())
-                {
-                    Assert.True(reader.Read());
-                    var row = new object[reader.FieldCount];
-                    reader.GetValues(row);
-                    return row;
-                }
-            }
-        }
 
         [Fact]
         public void FindAllCustomerListsActiveBuyersMatchingTheCriteriaWithTheirBalance()
@@ -77,9 +60,9 @@ namespace IxleMex.Tests
 
             Assert.True(id > 0);
             Assert.Equal(new object[] { "13", "سارا احمدی", "103", "0001", "1002", 3, "0912000", DateTime.Today },
-                Row("SELECT CustomerCode, FullName, Col_Code_Bed, Moien_Code_Bed, Tafzili_Code_Bed, MasirId, OfficeMobile, ContactDate FROM dbo.Customer WHERE CustomerId = " + id));
+                Db.Row("SELECT CustomerCode, FullName, Col_Code_Bed, Moien_Code_Bed, Tafzili_Code_Bed, MasirId, OfficeMobile, ContactDate FROM dbo.Customer WHERE CustomerId = " + id).Values);
             Assert.Equal(new object[] { "10300011002", "سارا احمدی", id.ToString() },
-                Row("SELECT SarfaslCode, SarfaslName, Description FROM dbo.Sarfasl WHERE Tafzili_Code = N'1002'"));
+                Db.Row("SELECT SarfaslCode, SarfaslName, Description FROM dbo.Sarfasl WHERE Tafzili_Code = N'1002'").Values);
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
@@ -9,21 +8,6 @@ namespace IxleMex.Tests
     public class MarketInvoiceTests : ServiceTest
     {
         public MarketInvoiceTests(ServiceFixture fixture) : base(fixture) { }
-
-        private static Dictionary<string, object> Row(string sql)
-        {
-            using (var connection = new SqlConnection(Db.ConnectionString))
-            using (var command = new SqlCommand(sql, connection))
-            {
-                connection.Open();
-                var reader = command.ExecuteReader();
-                Assert.True(reader.Read(), "no row: " + sql);
-                var row = new Dictionary<string, object>();
-                for (int i = 0; i < reader.FieldCount; i++)
-                    row[reader.GetName(i)] = reader.GetValue(i);
-                return row;
-            }
-        }
 
         private const string Header = "SELECT CustomerId, UserId, StatusId, StartDate, LocationId, DeskNumber, FNaghd, FNesieh, Fcart, SubTotalPrice, TotalCharge, TotalDiscount, TotalPrice, Description, TotalProduct, InvoiceType FROM dbo.SpeedInvoice WHERE SpeedInvoiceId = ";
 
@@ -34,7 +18,7 @@ namespace IxleMex.Tests
 
             int id = Service.InsertInvoiceMarket(5, 9, 2, "3000", "300", "100", "3200", "فروشگاه", "4.5");
 
-            var row = Row(Header + id);
+            var row = Db.Row(Header + id);
             Assert.Equal(5, row["CustomerId"]);
             Assert.Equal(9, row["UserId"]);
             Assert.Equal(2, row["StatusId"]);
@@ -62,7 +46,7 @@ namespace IxleMex.Tests
 
             Service.UpdateMarketInvoice(id, 6, 8, 3, "5000", "200", "500", "4700", "ویرایش", "6");
 
-            var row = Row(Header + id);
+            var row = Db.Row(Header + id);
             Assert.Equal(6, row["CustomerId"]);
             Assert.Equal(8, row["UserId"]);
             Assert.Equal(3, row["StatusId"]);
@@ -106,7 +90,7 @@ namespace IxleMex.Tests
             Service.InsertRestEditedTMP(70, 2, "حذف شده", 62, "دوغ", 1, "", "سالن", 4, "علی", "گارسون", "", 12, 2, false, 6);
             Service.InsertRestEditedTMP(71, 1, "اضافه شده", 63, "پیتزا", 1, "", "حیاط", 2, "رضا", "گارسون", "", 3, 1, true, 5);
 
-            var row = Row("SELECT TitleId, TitleName, ProductId, ProductName, Few, Description, LocationName, FewGuest, StartDate, CustomerName, UserName, ItemDescription, DeskNumber, PlaceId, Outer_Order, KitchenId FROM dbo.RestEditedTMP WHERE SpeedInvoiceId = 70 AND TitleId = 1");
+            var row = Db.Row("SELECT TitleId, TitleName, ProductId, ProductName, Few, Description, LocationName, FewGuest, StartDate, CustomerName, UserName, ItemDescription, DeskNumber, PlaceId, Outer_Order, KitchenId FROM dbo.RestEditedTMP WHERE SpeedInvoiceId = 70 AND TitleId = 1");
             Assert.Equal("اضافه شده", row["TitleName"]);
             Assert.Equal(61, row["ProductId"]);
             Assert.Equal("کباب", row["ProductName"]);

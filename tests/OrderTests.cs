@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using Xunit;
 
 namespace IxleMex.Tests
@@ -9,27 +8,12 @@ namespace IxleMex.Tests
     {
         public OrderTests(ServiceFixture fixture) : base(fixture) { }
 
-        private static Dictionary<string, object> Row(string sql)
-        {
-            using (var connection = new SqlConnection(Db.ConnectionString))
-            using (var command = new SqlCommand(sql, connection))
-            {
-                connection.Open();
-                var reader = command.ExecuteReader();
-                Assert.True(reader.Read(), "no row: " + sql);
-                var row = new Dictionary<string, object>();
-                for (int i = 0; i < reader.FieldCount; i++)
-                    row[reader.GetName(i)] = reader.GetValue(i);
-                return row;
-            }
-        }
-
         [Fact]
         public void InsertProductOrderStoresTheTabletOrder()
         {
             int id = Service.InsertProductOrder(0, "1400/01/01", "10:30", 12, 3, "F", 4);
 
-            var row = Row("SELECT OrderNumber, OrderDate, OrderTime, OrderType, CustomerId, UserId, Description, VasetehId FROM dbo.ProductOrder WHERE ProductOrderId = " + id);
+            var row = Db.Row("SELECT OrderNumber, OrderDate, OrderTime, OrderType, CustomerId, UserId, Description, VasetehId FROM dbo.ProductOrder WHERE ProductOrderId = " + id);
             Assert.Equal(1, row["OrderNumber"]);
             Assert.Equal(new DateTime(2021, 3, 21), row["OrderDate"]);
             Assert.Equal("10:30", row["OrderTime"]);
@@ -61,7 +45,7 @@ namespace IxleMex.Tests
 
             Service.InsertProductOrderItem(40, 2, 51, "C51", "F51", "2.5", 3, "1200");
 
-            var row = Row("SELECT ProductOrderId, AnbarId, ProductCode, ProductFanniCode, Few, BaseUOMId, UOMId, FewInUOM, Price, SubTotalPrice, TotalPrice, FewBox FROM dbo.ProductOrderItem WHERE ProductId = 51");
+            var row = Db.Row("SELECT ProductOrderId, AnbarId, ProductCode, ProductFanniCode, Few, BaseUOMId, UOMId, FewInUOM, Price, SubTotalPrice, TotalPrice, FewBox FROM dbo.ProductOrderItem WHERE ProductId = 51");
             Assert.Equal(40, row["ProductOrderId"]);
             Assert.Equal(2, row["AnbarId"]);
             Assert.Equal("C51", row["ProductCode"]);
@@ -91,7 +75,7 @@ namespace IxleMex.Tests
 
             Service.InsertProductOrderItem(41, 1, 52, "C52", "", few, 0, price);
 
-            var row = Row("SELECT SubTotalPrice, DiscountPercent, DiscountValue, Maliat, Avarez, TotalPrice FROM dbo.ProductOrderItem WHERE ProductOrderId = 41");
+            var row = Db.Row("SELECT SubTotalPrice, DiscountPercent, DiscountValue, Maliat, Avarez, TotalPrice FROM dbo.ProductOrderItem WHERE ProductOrderId = 41");
             Assert.Equal((decimal)subTotal, row["SubTotalPrice"]);
             Assert.Equal((decimal)percentDiscount, row["DiscountPercent"]);
             Assert.Equal((decimal)discount, row["DiscountValue"]);
@@ -111,7 +95,7 @@ namespace IxleMex.Tests
 
             Service.UpdateProductOrderSumMaliatAvarez(order);
 
-            var row = Row("SELECT SumMaliat, SumAvarez FROM dbo.ProductOrder WHERE ProductOrderId = " + order);
+            var row = Db.Row("SELECT SumMaliat, SumAvarez FROM dbo.ProductOrder WHERE ProductOrderId = " + order);
             Assert.Equal(120.5m, row["SumMaliat"]);
             Assert.Equal(60.25m, row["SumAvarez"]);
             Assert.Equal(0m, Db.Scalar("SELECT SumMaliat FROM dbo.ProductOrder WHERE ProductOrderId = " + other));

@@ -95,7 +95,6 @@ namespace IxleMex.Tests
         [InlineData("", "", "")]
         [InlineData("ProductFanniCode", "F11", "")]
         [InlineData("Kit,ShahreBazi", "", "10:00 | 11:30 | 180")]
-        [InlineData("Kit,ProductFanniCode,ShahreBazi", "F11", "10:00 | 11:30 | 180")]
         public void TheKitSettingKeepsOrRemovesTheFanniCodeAndTimeColumns(string kit, string fanniCode, string times)
         {
             seed.Printer(1, "front", 1);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
@@ -9,21 +8,6 @@ namespace IxleMex.Tests
     public class RestInvoiceTests : ServiceTest
     {
         public RestInvoiceTests(ServiceFixture fixture) : base(fixture) { }
-
-        private static Dictionary<string, object> Row(string sql)
-        {
-            using (var connection = new SqlConnection(Db.ConnectionString))
-            using (var command = new SqlCommand(sql, connection))
-            {
-                connection.Open();
-                var reader = command.ExecuteReader();
-                Assert.True(reader.Read(), "no row: " + sql);
-                var row = new Dictionary<string, object>();
-                for (int i = 0; i < reader.FieldCount; i++)
-                    row[reader.GetName(i)] = reader.GetValue(i);
-                return row;
-            }
-        }
 
         private static int Invoice(int userId, int statusId, int locationId, int desk, bool outer = false, string type = "D", int saveFlag = 0, int customerId = 0)
         {
@@ -36,7 +20,7 @@ namespace IxleMex.Tests
         {
             int id = Service.InsertInvoiceRest(5, 9, 2, 3, 12, true, "1000", "100", "50", "1050", "میز کنار پنجره", 4, 6, "10");
 
-            var row = Row("SELECT CustomerId, UserId, StatusId, StartDate, LocationId, DeskNumber, Outer_Order, SubTotalPrice, TotalCharge, TotalDiscount, TotalPrice, GerdShodeh, Description, TotalProduct, FewGuest, SaveFlag, InvoiceType FROM dbo.SpeedInvoice WHERE SpeedInvoiceId = " + id);
+            var row = Db.Row("SELECT CustomerId, UserId, StatusId, StartDate, LocationId, DeskNumber, Outer_Order, SubTotalPrice, TotalCharge, TotalDiscount, TotalPrice, GerdShodeh, Description, TotalProduct, FewGuest, SaveFlag, InvoiceType FROM dbo.SpeedInvoice WHERE SpeedInvoiceId = " + id);
             Assert.Equal(5, row["CustomerId"]);
             Assert.Equal(9, row["UserId"]);
             Assert.Equal(2, row["StatusId"]);
@@ -70,13 +54,13 @@ namespace IxleMex.Tests
 
             int id = Service.InsertInvoiceRest(1, 9, 2, 3, 12, false, "1000", "100", "50", "1050", "", 2, 2, "0");
 
-            var row = Row(paid + id);
+            var row = Db.Row(paid + id);
             foreach (var column in new[] { "FNaghd", "FNesieh", "Fcart" })
                 Assert.Equal(column == paidBy ? 1050m : 0m, row[column]);
 
             Service.UpdateRestInvoice(id, 1, 9, 2, 3, 12, false, "2000", "200", "100", "2100", "", "3", 2);
 
-            row = Row(paid + id);
+            row = Db.Row(paid + id);
             foreach (var column in new[] { "FNaghd", "FNesieh", "Fcart" })
                 Assert.Equal(column == paidBy ? 2100m : 0m, row[column]);
         }
@@ -88,7 +72,7 @@ namespace IxleMex.Tests
 
             Service.UpdateRestInvoice(id, 7, 8, 3, 4, 15, true, "2000", "200", "100", "2100", "تغییر", "3.5", 5);
 
-            var row = Row("SELECT CustomerId, UserId, StatusId, StartDate, LocationId, DeskNumber, Outer_Order, SubTotalPrice, TotalCharge, TotalDiscount, TotalPrice, Description, TotalProduct, FewGuest, InvoiceType FROM dbo.SpeedInvoice WHERE SpeedInvoiceId = " + id);
+            var row = Db.Row("SELECT CustomerId, UserId, StatusId, StartDate, LocationId, DeskNumber, Outer_Order, SubTotalPrice, TotalCharge, TotalDiscount, TotalPrice, Description, TotalProduct, FewGuest, InvoiceType FROM dbo.SpeedInvoice WHERE SpeedInvoiceId = " + id);
             Assert.Equal(7, row["CustomerId"]);
             Assert.Equal(8, row["UserId"]);
             Assert.Equal(3, row["StatusId"]);
@@ -159,13 +143,13 @@ namespace IxleMex.Tests
             Service.InsertInvoiceAdjustment(id, 4, true, "10", "105.5", "سرویس");
             Service.InsertSpeedInvoiceVaseteh(id, 0, 8, "5", "2000", "100");
 
-            var adjustment = Row("SELECT AdjustmentId, IsPercent, BaseValue, Amount, CommentLine FROM dbo.SpeedInvoiceAdjustment WHERE SpeedInvoiceId = " + id);
+            var adjustment = Db.Row("SELECT AdjustmentId, IsPercent, BaseValue, Amount, CommentLine FROM dbo.SpeedInvoiceAdjustment WHERE SpeedInvoiceId = " + id);
             Assert.Equal(4, adjustment["AdjustmentId"]);
             Assert.Equal(true, adjustment["IsPercent"]);
             Assert.Equal(10m, adjustment["BaseValue"]);
             Assert.Equal(105.5m, adjustment["Amount"]);
             Assert.Equal("سرویس", adjustment["CommentLine"]);
-            var vaseteh = Row("SELECT SanadId, VasetehId, Darsad_Porsant, Price, Value_Porsant FROM dbo.SpeedInvoiceVaseteh WHERE SpeedInvoiceId = " + id);
+            var vaseteh = Db.Row("SELECT SanadId, VasetehId, Darsad_Porsant, Price, Value_Porsant FROM dbo.SpeedInvoiceVaseteh WHERE SpeedInvoiceId = " + id);
             Assert.Equal(0, vaseteh["SanadId"]);
             Assert.Equal(8, vaseteh["VasetehId"]);
             Assert.Equal(5m, vaseteh["Darsad_Porsant"]);

@@ -125,6 +125,24 @@ namespace IxleMex.Tests
             }
         }
 
+        /// <summary>The first row of a query, by column name.</summary>
+        public static Dictionary<string, object> Row(string sql)
+        {
+            using (var connection = new SqlConnection(ConnectionString))
+            using (var command = new SqlCommand(sql, connection))
+            {
+                connection.Open();
+                using (var reader = command.ExecuteReader())
+                {
+                    Assert.True(reader.Read(), "no row: " + sql);
+                    var row = new Dictionary<string, object>();
+                    for (int i = 0; i < reader.FieldCount; i++)
+                        row[reader.GetName(i)] = reader.GetValue(i);
+                    return row;
+                }
+            }
+        }
+
         /// <summary>Runs an INSERT and gives back the new row's identity.</summary>
         public static int Insert(string sql)
         {

@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using Xunit;
 
 namespace IxleMex.Tests
@@ -7,22 +6,6 @@ namespace IxleMex.Tests
     public class StockTests : ServiceTest
     {
         public StockTests(ServiceFixture fixture) : base(fixture) { }
-
-        private static object[] Row(string sql)
-        {
-            using (var connection = new SqlConnection(Db.ConnectionString))
-            using (var command = new SqlCommand(sql, connection))
-            {
-                connection.Open();
-                using (var reader = command.ExecuteReader())
-                {
-                    Assert.True(reader.Read());
-                    var row = new object[reader.FieldCount];
-                    reader.GetValues(row);
-                    return row;
-                }
-            }
-        }
 
         private static void SeedInvoiceItem(string invoiceType, int statusId, int anbarId, decimal few, decimal fewInUOM)
         {
@@ -51,11 +34,11 @@ namespace IxleMex.Tests
             Service.InsertAnbargardaniItemFromAndroid(id, 11, "102", "F-102", "پیتزا سبزیجات", 3m);
 
             Assert.Equal(new object[] { 7, new DateTime(2024, 7, 31), "10:15", 3, 44, 2 },
-                Row("SELECT AnbargardaniNumber, AnbargadaniDate, AnbargardaniTime, UserId, Shenaseh, FewRadif FROM dbo.AnbargardaniFromAndroid WHERE AnbargardaniFromAndroidId = " + id));
+                Db.Row("SELECT AnbargardaniNumber, AnbargadaniDate, AnbargardaniTime, UserId, Shenaseh, FewRadif FROM dbo.AnbargardaniFromAndroid WHERE AnbargardaniFromAndroidId = " + id).Values);
             Assert.Equal(new object[] { 2, 15.5m },
-                Row("SELECT COUNT(*), SUM(Shomaresh) FROM dbo.AnbargardaniItemFromAndroid WHERE AnbargardaniFromAndroidId = " + id));
+                Db.Row("SELECT COUNT(*) AS Items, SUM(Shomaresh) AS Counted FROM dbo.AnbargardaniItemFromAndroid WHERE AnbargardaniFromAndroidId = " + id).Values);
             Assert.Equal(new object[] { 10, "101", "F-101", "پیتزا مخصوص", 12.5m },
-                Row("SELECT ProductId, ProductCode, ProductFanniCode, ProductName, Shomaresh FROM dbo.AnbargardaniItemFromAndroid WHERE ProductId = 10"));
+                Db.Row("SELECT ProductId, ProductCode, ProductFanniCode, ProductName, Shomaresh FROM dbo.AnbargardaniItemFromAndroid WHERE ProductId = 10").Values);
         }
 
         [Fact]
@@ -63,10 +46,10 @@ namespace IxleMex.Tests
         {
             var rowId = Service.InsertProductFromAndroidApp(1, 10, "6260001", 3);
 
-            var row = Row("SELECT AnbarId, ProductId, ProductCode, UserId, InsertDate, InsertTime FROM dbo.ProductFromAndroidApp WHERE RowId = " + rowId);
+            var row = Db.Row("SELECT AnbarId, ProductId, ProductCode, UserId, InsertDate, InsertTime FROM dbo.ProductFromAndroidApp WHERE RowId = " + rowId);
             Assert.True(rowId > 0);
-            Assert.Equal(new object[] { 1, 10, "6260001", 3, DateTime.Today }, new[] { row[0], row[1], row[2], row[3], row[4] });
-            Assert.Matches(@"^\d\d:\d\d:\d\d$", (string)row[5]);
+            Assert.Equal(new object[] { 1, 10, "6260001", 3, DateTime.Today }, new[] { row["AnbarId"], row["ProductId"], row["ProductCode"], row["UserId"], row["InsertDate"] });
+            Assert.Matches(@"^\d\d:\d\d:\d\d$", (string)row["InsertTime"]);
         }
     }
 }
