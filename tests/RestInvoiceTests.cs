@@ -20,24 +20,8 @@ namespace IxleMex.Tests
         {
             int id = Service.InsertInvoiceRest(5, 9, 2, 3, 12, true, "1000", "100", "50", "1050", "میز کنار پنجره", 4, 6, "10");
 
-            var row = Db.Row("SELECT CustomerId, UserId, StatusId, StartDate, LocationId, DeskNumber, Outer_Order, SubTotalPrice, TotalCharge, TotalDiscount, TotalPrice, GerdShodeh, Description, TotalProduct, FewGuest, SaveFlag, InvoiceType FROM dbo.SpeedInvoice WHERE SpeedInvoiceId = " + id);
-            Assert.Equal(5, row["CustomerId"]);
-            Assert.Equal(9, row["UserId"]);
-            Assert.Equal(2, row["StatusId"]);
-            Assert.Equal(DateTime.Today, row["StartDate"]);
-            Assert.Equal(3, row["LocationId"]);
-            Assert.Equal(12m, row["DeskNumber"]);
-            Assert.Equal(true, row["Outer_Order"]);
-            Assert.Equal(1000m, row["SubTotalPrice"]);
-            Assert.Equal(100m, row["TotalCharge"]);
-            Assert.Equal(50m, row["TotalDiscount"]);
-            Assert.Equal(1050m, row["TotalPrice"]);
-            Assert.Equal(10m, row["GerdShodeh"]);
-            Assert.Equal("میز کنار پنجره", row["Description"]);
-            Assert.Equal(4m, row["TotalProduct"]);
-            Assert.Equal(6, row["FewGuest"]);
-            Assert.Equal(false, row["SaveFlag"]);
-            Assert.Equal("D", row["InvoiceType"]);
+            Assert.Equal(new object[] { 5, 9, 2, DateTime.Today, 3, 12m, true, 1000m, 100m, 50m, 1050m, 10m, "میز کنار پنجره", 4m, 6, false, "D" },
+                Db.Row("SELECT CustomerId, UserId, StatusId, StartDate, LocationId, DeskNumber, Outer_Order, SubTotalPrice, TotalCharge, TotalDiscount, TotalPrice, GerdShodeh, Description, TotalProduct, FewGuest, SaveFlag, InvoiceType FROM dbo.SpeedInvoice WHERE SpeedInvoiceId = " + id).Values);
 
             Assert.Equal(0, Service.InsertInvoiceRest(5, 0, 2, 3, 12, false, "1000", "0", "0", "1000", "", 1, 1, "0"));
             Assert.Equal(1, Db.Scalar("SELECT COUNT(*) FROM dbo.SpeedInvoice"));
@@ -72,22 +56,8 @@ namespace IxleMex.Tests
 
             Service.UpdateRestInvoice(id, 7, 8, 3, 4, 15, true, "2000", "200", "100", "2100", "تغییر", "3.5", 5);
 
-            var row = Db.Row("SELECT CustomerId, UserId, StatusId, StartDate, LocationId, DeskNumber, Outer_Order, SubTotalPrice, TotalCharge, TotalDiscount, TotalPrice, Description, TotalProduct, FewGuest, InvoiceType FROM dbo.SpeedInvoice WHERE SpeedInvoiceId = " + id);
-            Assert.Equal(7, row["CustomerId"]);
-            Assert.Equal(8, row["UserId"]);
-            Assert.Equal(3, row["StatusId"]);
-            Assert.Equal(DateTime.Today, row["StartDate"]);
-            Assert.Equal(4, row["LocationId"]);
-            Assert.Equal(15m, row["DeskNumber"]);
-            Assert.Equal(true, row["Outer_Order"]);
-            Assert.Equal(2000m, row["SubTotalPrice"]);
-            Assert.Equal(200m, row["TotalCharge"]);
-            Assert.Equal(100m, row["TotalDiscount"]);
-            Assert.Equal(2100m, row["TotalPrice"]);
-            Assert.Equal("تغییر", row["Description"]);
-            Assert.Equal(3.5m, row["TotalProduct"]);
-            Assert.Equal(5, row["FewGuest"]);
-            Assert.Equal("D", row["InvoiceType"]);
+            Assert.Equal(new object[] { 7, 8, 3, DateTime.Today, 4, 15m, true, 2000m, 200m, 100m, 2100m, "تغییر", 3.5m, 5, "D" },
+                Db.Row("SELECT CustomerId, UserId, StatusId, StartDate, LocationId, DeskNumber, Outer_Order, SubTotalPrice, TotalCharge, TotalDiscount, TotalPrice, Description, TotalProduct, FewGuest, InvoiceType FROM dbo.SpeedInvoice WHERE SpeedInvoiceId = " + id).Values);
         }
 
         [Fact]
