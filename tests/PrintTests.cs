@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using IxleMex.MODEL.DA;
 using Xunit;
 
@@ -113,6 +114,18 @@ namespace IxleMex.Tests
                 Assert.Equal(times, columns.Contains("TimeWork") ? string.Join(" | ", row.Skip(columns.IndexOf("FirstTime")).Take(3)) : "");
             }
             Assert.Equal(2, Prints().Count);
+        }
+
+        [Fact]
+        public void EachPrintLeavesOneWatermarkPainterWhateverRanBefore()
+        {
+            seed.Printer(1, "ticket", 1);
+
+            new IxleMex().BelitPrint(77, 1, "ali", 3);
+            new IxleMex().BelitPrint(78, 1, "ali", 3);
+
+            var painters = (Delegate)typeof(Stimulsoft.Report.Components.StiPage).GetField("PagePainting", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Assert.Single(painters.GetInvocationList());
         }
 
         [Theory]

@@ -1439,6 +1439,7 @@ using System;
             System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberNegativePattern = 1;
             // License
             Stimulsoft.Base.StiLicense.Key = "STIMULSOFT_LICENSE_KEY_PLACEHOLDER";
+            Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
 
             #region چاپ گزارش بر اساس دیفالت
@@ -1510,7 +1511,7 @@ using System;
             #endregion
         }
 
-        void StiPage_PagePainting(object sender, Stimulsoft.Report.Events.StiPagePaintEventArgs e)
+        static void StiPage_PagePainting(object sender, Stimulsoft.Report.Events.StiPagePaintEventArgs e)
         {
             System.Drawing.Font myFont = new System.Drawing.Font("Tahoma", (float)(8 * (float)((Stimulsoft.Report.Components.StiPage)(sender)).Zoom));
             System.Drawing.StringFormat stringFormat = new System.Drawing.StringFormat();
@@ -1558,6 +1559,7 @@ using System;
             System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberNegativePattern = 1;
             // License
             Stimulsoft.Base.StiLicense.Key = "STIMULSOFT_LICENSE_KEY_PLACEHOLDER";
+            Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
             DataSet.speedInvoiceD_DataSet DS2 = mySpeedInvoiceDa.GetInvoiceDGridDtos(SpeedInvoiceId);
             if (_Kit.IndexOf("ProductFanniCode") < 0)
@@ -1650,6 +1652,7 @@ using System;
             System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberNegativePattern = 1;
             // License
             Stimulsoft.Base.StiLicense.Key = "STIMULSOFT_LICENSE_KEY_PLACEHOLDER";
+            Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
             DataSet.speedInvoiceD_DataSet DS2 = mySpeedInvoiceDa.GetInvoiceDGridDtos(SpeedInvoiceId);
             if (_Kit.IndexOf("ProductFanniCode") < 0)
@@ -1750,6 +1753,7 @@ using System;
             System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberNegativePattern = 1;
             // License
             Stimulsoft.Base.StiLicense.Key = "STIMULSOFT_LICENSE_KEY_PLACEHOLDER";
+            Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
             DataSet.SpeedInvoiceS_DataSet DS2 = mySpeedInvoiceDa.GetInvoiceSGridDtos(SpeedInvoiceId);
             if (_Kit.IndexOf("ProductFanniCode") < 0)
@@ -1960,6 +1964,7 @@ using System;
             }
             // License
             Stimulsoft.Base.StiLicense.Key = "STIMULSOFT_LICENSE_KEY_PLACEHOLDER";
+            Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
 
             Kitchen_DataSet Ds = GetGridKithenDtos(myInvoicePrint);
@@ -2331,6 +2336,7 @@ using System;
             }
             // License
             Stimulsoft.Base.StiLicense.Key = "STIMULSOFT_LICENSE_KEY_PLACEHOLDER";
+            Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
            
             Kitchen_DataSet Ds = GetGridKithenDtos(myInvoice);
@@ -2415,6 +2421,7 @@ using System;
             System.Threading.Thread.CurrentThread.CurrentCulture.NumberFormat.NumberNegativePattern = 1;
 
             Stimulsoft.Base.StiLicense.Key = "STIMULSOFT_LICENSE_KEY_PLACEHOLDER";
+            Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
             Kitchen_DataSet Ds = GetGridKithenDtos(myInvoicePrint);
             if (Ds.Tables["اطلاعات فاکتور"].Rows.Count == 0)
@@ -2935,6 +2942,7 @@ using System;
 
             // License
             Stimulsoft.Base.StiLicense.Key = "STIMULSOFT_LICENSE_KEY_PLACEHOLDER";
+            Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
             string ReportName = myPcDefaultDa.GetStringByNameByDapper(System.Net.Dns.GetHostName().Trim().ToLower(), "PrintForKitchen_RepDefaultName");
             Stimulsoft.Report.Design.StiDesigner.DontAskSaveReport = true;
@@ -3014,6 +3022,7 @@ using System;
 
             // License
             Stimulsoft.Base.StiLicense.Key = "STIMULSOFT_LICENSE_KEY_PLACEHOLDER";
+            Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
             string ReportName = myPcDefaultDa.GetStringByNameByDapper(System.Net.Dns.GetHostName().Trim().ToLower(), "PrintForKitchenEdited_RepDefaultName");
             Stimulsoft.Report.Design.StiDesigner.DontAskSaveReport = true;
