@@ -96,6 +96,7 @@ namespace IxleMex.Tests
         [InlineData("", "", "")]
         [InlineData("ProductFanniCode", "F11", "")]
         [InlineData("Kit,ShahreBazi", "", "10:00 | 11:30 | 180")]
+        [InlineData("ShahreBazi", "", "10:00 | 11:30 | 180")]
         public void TheKitSettingKeepsOrRemovesTheFanniCodeAndTimeColumns(string kit, string fanniCode, string times)
         {
             seed.Printer(1, "front", 1);

@@ -592,7 +592,7 @@ namespace IxleMex.MODEL.DA
                 MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["JozPrice"] = (Price / FewInUOM);
                 MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["UnitPriceAfterDiscount"] = (Price - (DiscountValue / Few));
 
-                if (_kit.IndexOf("ShahreBazi") > 0)
+                if (_kit.IndexOf("ShahreBazi") >= 0)
                 {
                     String FirstTimeString = Convert.ToString(MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["FirstTime"]);
                     String EndTimeString = Convert.ToString(MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["EndTime"]);
@@ -816,7 +816,7 @@ namespace IxleMex.MODEL.DA
                 MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["JozPrice"] = (Price / FewInUOM);
                 MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["UnitPriceAfterDiscount"] = (Price - (DiscountValue / Few));
 
-                if (_kit.IndexOf("ShahreBazi") > 0)
+                if (_kit.IndexOf("ShahreBazi") >= 0)
                 {
                     String FirstTimeString = Convert.ToString(MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["FirstTime"]);
                     String EndTimeString = Convert.ToString(MyReturn.Tables["اطلاعات اقلام فاکتور"].Rows[i]["EndTime"]);
