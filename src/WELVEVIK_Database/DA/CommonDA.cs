@@ -594,6 +594,7 @@ namespace IxleMex.MODEL.DA
                 hour = (Convert.ToInt32(hour) - 12).ToString();
                 AmPm = "بعد از ظهر";
             }
+            if (Convert.ToInt32(hour) == 12) { AmPm = "بعد از ظهر"; }
 
             if (hour.Length == 1) { hour = "0" + hour; }
             if (hour.Length == 0) { hour = "00"; }
