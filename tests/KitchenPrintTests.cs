@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
@@ -82,6 +83,16 @@ namespace IxleMex.Tests
             if (paper)
                 expected.Insert(0, "salad x2 KitchenJustPrintInvoiceNumber.mrt سالاد old: چای, کباب");
             Assert.Equal(expected, Summaries(Order, 14));
+        }
+
+        [Fact]
+        public void AFailedReadOfTheOrdersAdjustmentsOrSharedPrintersIsReportedNotPrintedWithoutThem()
+        {
+            seed.Pc(PrintSeed.Host, "RestFoodTafkik", true);
+            int id = seed.Invoice((12, "کباب", 2, 5, 1m));
+
+            Db.WithoutTable("SpeedInvoiceAdjustment", () => Assert.Equal(" myInvoice == null", Service.RestInvoicePrintAndroid(id, 1, true, false)));
+            Db.WithoutTable("PublicRestPrinterItem", () => Assert.Throws<SqlException>(() => Service.RestInvoicePrintAndroid(id, 1, true, false)));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
@@ -68,6 +69,16 @@ namespace IxleMex.Tests
 
             Assert.Equal(0, Db.Scalar("SELECT COUNT(*) FROM dbo.RestEditedTMP WHERE SpeedInvoiceId = 70"));
             Assert.Equal(1, Db.Scalar("SELECT COUNT(*) FROM dbo.RestEditedTMP WHERE SpeedInvoiceId = 71"));
+        }
+
+        [Fact]
+        public void AFailedWriteOrClearOfTheEditedOrderLogIsReported()
+        {
+            Db.WithoutTable("RestEditedTMP", () =>
+            {
+                Assert.Throws<SqlException>(() => Service.InsertRestEditedTMP(70, 1, "اضافه شده", 61, "کباب", 1, "", "سالن", 4, "علی", "گارسون", "", 12, 2, false, 5));
+                Assert.Throws<SqlException>(() => Service.DeleteRestEditedTMP(70));
+            });
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using Xunit;
 
 namespace IxleMex.Tests
@@ -99,6 +100,22 @@ namespace IxleMex.Tests
             Assert.Equal(120.5m, row["SumMaliat"]);
             Assert.Equal(60.25m, row["SumAvarez"]);
             Assert.Equal(0m, Db.Scalar("SELECT SumMaliat FROM dbo.ProductOrder WHERE ProductOrderId = " + other));
+        }
+
+        [Fact]
+        public void AFailedWriteOrSumOfTheOrdersItemsIsReportedAndKeepsTheStoredSums()
+        {
+            int order = Db.Insert("INSERT INTO dbo.ProductOrder (OrderNumber, OrderType, SumMaliat, SumAvarez) VALUES (1, N'F', 108, 54)");
+            Db.Exec("INSERT INTO dbo.Product (ProductId, UOMId) VALUES (52, 1)");
+
+            Db.WithoutTable("ProductOrderItem", () =>
+            {
+                Assert.Throws<SqlException>(() => Service.InsertProductOrderItem(order, 1, 52, "C52", "", "1", 0, "1000"));
+                Assert.Throws<SqlException>(() => Service.UpdateProductOrderSumMaliatAvarez(order));
+            });
+
+            Assert.Equal(new object[] { 108m, 54m }, Db.Row("SELECT SumMaliat, SumAvarez FROM dbo.ProductOrder WHERE ProductOrderId = " + order).Values);
+            Db.WithoutTable("ProductOrder", () => Assert.Throws<SqlException>(() => Service.UpdateProductOrderSumMaliatAvarez(order)));
         }
     }
 }

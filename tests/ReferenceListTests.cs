@@ -1,3 +1,4 @@
+using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 
@@ -255,6 +256,15 @@ namespace IxleMex.Tests
             Assert.Equal(new[] { "بهرام", "مدیر" }, active.Select(u => u.UserName));
             Assert.Equal(new[] { "مدیر x1" }, supervisors.Select(u => u.UserName + " " + u.UserPassword));
             Assert.Equal(new object[] { "آرش", "x3", false, true }, new object[] { one.UserName, one.UserPassword, one.IsActive, one.CanResendAnbargardaniFromAndroid });
+        }
+
+        [Fact]
+        public void AFailedReadOfUsersOrOfAnAdjustmentIsReportedNotGivenAsNone()
+        {
+            Assert.Throws<SqlException>(() => Service.GetAllUser(" WHERE UserNam = N'مدیر'"));
+            Assert.Throws<SqlException>(() => Service.FindAllUser(" WHERE UserNam = N'مدیر'"));
+            Db.WithoutTable("Users", () => Assert.Throws<SqlException>(() => Service.GetUserById(1)));
+            Db.WithoutTable("Adjustment", () => Assert.Throws<SqlException>(() => Service.GetAdjustmentById(1)));
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Linq;
+using IxleMex.MODEL.DA;
 using Xunit;
 
 namespace IxleMex.Tests
@@ -251,6 +253,22 @@ namespace IxleMex.Tests
             Assert.Equal(0, Db.Scalar("SELECT COUNT(*) FROM dbo.SpeedInvoiceVaseteh"));
             Assert.Equal(1, Db.Scalar("SELECT COUNT(*) FROM dbo.LocationNumbers WHERE Status = 0 AND SpeedInvoiceId = 0"));
             Assert.Equal(1, Db.Scalar("SELECT COUNT(*) FROM dbo.LocationNumbers WHERE Status = 1 AND SpeedInvoiceId = " + other));
+        }
+
+        [Fact]
+        public void AFailedReadOrWriteOfTheInvoiceItsItemsOrAgentsIsReported()
+        {
+            Db.Exec("INSERT INTO dbo.Product (ProductId, UOMId, ProductCode) VALUES (61, 2, N'K61')");
+            int id = Invoice(9, 2, 3, 12);
+
+            Db.WithoutTable("SpeedInvoiceItem", () =>
+            {
+                Assert.Throws<SqlException>(() => Service.InsertInvoiceItem(id, 1, 61, 2, "", 4, 0));
+                Assert.Throws<SqlException>(() => Service.DeleteInvoiceItem(id));
+            });
+            Db.WithoutTable("SpeedInvoiceVaseteh", () => Assert.Throws<SqlException>(() => new SpeedInvoiceVasetehDA().GetSpeedInvoiceVasetehBySpeedInvoiceId(id)));
+            Db.WithoutTable("SpeedInvoice", () =>
+                Assert.Throws<SqlException>(() => Service.UpdateRestInvoice(id, 7, 8, 3, 4, 15, true, "2000", "200", "100", "2100", "", "3.5", 5)));
         }
     }
 }

@@ -143,6 +143,15 @@ namespace IxleMex.Tests
             }
         }
 
+        /// <summary>Runs the action with the table dropped, as when the database fails, then makes the table again
+        /// from the schema.</summary>
+        public static void WithoutTable(string table, Action action)
+        {
+            Exec("DROP TABLE dbo." + table);
+            try { action(); }
+            finally { Exec(Regex.Match(File.ReadAllText(ServiceFixture.Schema), @"CREATE TABLE dbo\." + table + @" \(.*?\n\)", RegexOptions.Singleline).Value); }
+        }
+
         /// <summary>Runs an INSERT and gives back the new row's identity.</summary>
         public static int Insert(string sql)
         {

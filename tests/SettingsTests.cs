@@ -1,5 +1,7 @@
 using System;
+using System.Data.SqlClient;
 using System.Globalization;
+using IxleMex.MODEL.DA;
 using Xunit;
 
 namespace IxleMex.Tests
@@ -44,6 +46,21 @@ namespace IxleMex.Tests
             Assert.Equal("آشپزخانه", Service.GetStringFromServerByName("KitchenPrinter"));
             Assert.Equal(0, Service.GetIdFromServerByName("CashPrinter"));
             Assert.False(Service.GetBoolFromServerByName("CashPrinter"));
+        }
+
+        [Fact]
+        public void AFailedUpdateOfASettingIsReported()
+        {
+            var settings = new SoftwareSettingDA();
+
+            Db.WithoutTable("Setup1", () =>
+            {
+                Assert.Throws<SqlException>(() => settings.UpdateIdByDapper("FewPrint", 3));
+                Assert.Throws<SqlException>(() => settings.UpdateDecimalByDapper("FewPrint", 3.5m));
+                Assert.Throws<SqlException>(() => settings.UpdateBoolByDapper("FewPrint", true));
+                Assert.Throws<SqlException>(() => settings.UpdateDateByDapper("FewPrint", DateTime.Today));
+                Assert.Throws<SqlException>(() => settings.UpdateStringByDapper("FewPrint", "چاپ"));
+            });
         }
 
         [Fact]

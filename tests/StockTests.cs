@@ -1,4 +1,5 @@
 using System;
+using System.Data.SqlClient;
 using Xunit;
 
 namespace IxleMex.Tests
@@ -50,6 +51,13 @@ namespace IxleMex.Tests
             Assert.True(rowId > 0);
             Assert.Equal(new object[] { 1, 10, "6260001", 3, DateTime.Today }, new[] { row["AnbarId"], row["ProductId"], row["ProductCode"], row["UserId"], row["InsertDate"] });
             Assert.Matches(@"^\d\d:\d\d:\d\d$", (string)row["InsertTime"]);
+        }
+
+        [Fact]
+        public void AFailedWriteOfACountedItemIsReported()
+        {
+            Db.WithoutTable("AnbargardaniItemFromAndroid", () =>
+                Assert.Throws<SqlException>(() => Service.InsertAnbargardaniItemFromAndroid(1, 10, "101", "F-101", "پیتزا مخصوص", 12.5m)));
         }
     }
 }

@@ -317,6 +317,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 

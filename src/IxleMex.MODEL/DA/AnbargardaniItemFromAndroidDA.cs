@@ -43,6 +43,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception)
             {
 
+                throw;
             }
         }
         #endregion

@@ -97,6 +97,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception myException)
             {
+                throw;
             }
             return SumMaliatAvarez;
         }
@@ -115,6 +116,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception myException)
             {
+                throw;
             }
         }
 

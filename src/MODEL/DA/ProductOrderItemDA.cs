@@ -49,6 +49,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception myException)
             {
+                throw;
             }
         }
     }

@@ -58,6 +58,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
 
         }
@@ -77,6 +78,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
 
         }

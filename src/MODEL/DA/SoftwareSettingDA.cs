@@ -30,6 +30,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -48,6 +49,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -66,6 +68,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -84,6 +87,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -102,6 +106,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception)
             {
+                throw;
             }
         }
 

@@ -39,6 +39,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception)
             {
+                throw;
             }
 
             return theSpeedInvoiceAdjustmentDataList;

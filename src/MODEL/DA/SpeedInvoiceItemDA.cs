@@ -107,6 +107,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
@@ -245,6 +246,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
 
+                throw;
             }
         }
 

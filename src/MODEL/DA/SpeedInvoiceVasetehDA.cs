@@ -51,6 +51,7 @@ namespace IxleMex.MODEL.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
             }

@@ -34,6 +34,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
             return TheList;
         }
@@ -59,6 +60,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
                 _UserData = null;
+                throw;
             }
             return _UserData;
         }
@@ -79,6 +81,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
             return TheList;
         }
