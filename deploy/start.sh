@@ -5,7 +5,7 @@
 # 127.0.0.1:8080 in front of it. Ctrl-C stops all three.
 set -euo pipefail
 repo=$(cd "$(dirname "$0")/.." && pwd)
-web=$repo/src/MyWelvevikPlushWebSite/IxleMex/IxleMex
+web=$repo/src
 export STI_PRINT_DIR=${STI_PRINT_DIR:-$repo/prints}
 mkdir -p "$STI_PRINT_DIR" /tmp/ixlemex-nginx
 

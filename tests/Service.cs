@@ -17,7 +17,7 @@ namespace IxleMex.Tests
     public sealed class ServiceFixture : IDisposable
     {
         public static readonly string Repo = FindRepo();
-        public static readonly string WebRoot = Path.Combine(Repo, "src", "MyWelvevikPlushWebSite", "IxleMex", "IxleMex");
+        public static readonly string WebRoot = Path.Combine(Repo, "src");
         public static readonly string Schema = Path.Combine(WebRoot, "App_Data", "IxleMex.sql");
         public readonly string PrintDir;
         private readonly string folder;
