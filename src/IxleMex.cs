@@ -97,8 +97,8 @@ using System;
         [WebMethod]
         public List<RestInvoiceCommentDATA> FindAllRestInvoiceComment()
         {
-            RestInvoiceCommentDA myRestIndvoiceCommentDa = new RestInvoiceCommentDA();
-            return myRestIndvoiceCommentDa.FindAllRestInvoiceComment();
+            RestInvoiceCommentDA myRestInvoiceCommentDa = new RestInvoiceCommentDA();
+            return myRestInvoiceCommentDa.FindAllRestInvoiceComment();
         }
 
         [WebMethod]
@@ -156,7 +156,7 @@ using System;
 
         #endregion
 
-        #region PRO_SelludType Table
+        #region PRO_SellType Table
 
 
         [WebMethod]
@@ -408,8 +408,8 @@ using System;
         public SpeedInvoiceAndroidDATA GetSpeedInvoiceById(int SpeedInvoiceId)
         {
             SpeedInvoiceAndroidDATA data = new SpeedInvoiceAndroidDATA();
-            SpeedInvoiceDA myMpeedInvoiceDa = new SpeedInvoiceDA();
-            data=myMpeedInvoiceDa.GetByIdAndroidByDapper(SpeedInvoiceId);
+            SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
+            data=mySpeedInvoiceDa.GetByIdAndroidByDapper(SpeedInvoiceId);
             return data;
         }
 
@@ -452,7 +452,7 @@ using System;
         {
             List<SpeedInvoiceDTO> list = new List<SpeedInvoiceDTO>();
             SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
-            List<int> idlist = mySpeedInvoiceDa.FindMarketSpeedInvoiceIdFordUserIdAndroidByDapper(UserId);
+            List<int> idlist = mySpeedInvoiceDa.FindMarketSpeedInvoiceIdForUserIdAndroidByDapper(UserId);
             for (int i = 0; i < idlist.Count; i++)
             {
                 SpeedInvoiceDATA myData=new SpeedInvoiceDATA();
@@ -533,8 +533,8 @@ using System;
                 speedInvoiceData.InvoiceType = 'D';
                 speedInvoiceData.ShiftId = 0;
                 speedInvoiceData.FewGuest = FewGuest;
-                SpeedInvoiceDA SpeedInvoiceSqlce = new SpeedInvoiceDA();
-                lastId = SpeedInvoiceSqlce.InsertForAndroidByDapper(speedInvoiceData);
+                SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
+                lastId = mySpeedInvoiceDa.InsertForAndroidByDapper(speedInvoiceData);
 
             }
 
@@ -609,8 +609,8 @@ using System;
             speedInvoiceData.InvoiceType = 'D';
             speedInvoiceData.ShiftId = 0;
             speedInvoiceData.FewGuest = FewGuest;
-            SpeedInvoiceDA SpeedInvoiceSqlce = new SpeedInvoiceDA();
-            SpeedInvoiceSqlce.UpdateForAndroidByDapper(speedInvoiceData);
+            SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
+            mySpeedInvoiceDa.UpdateForAndroidByDapper(speedInvoiceData);
 
 
         }
@@ -669,8 +669,8 @@ using System;
             speedInvoiceData.SaveFlag = false;
             speedInvoiceData.InvoiceType = 'S';
             speedInvoiceData.ShiftId = 0;
-            SpeedInvoiceDA SpeedInvoiceSqlce = new SpeedInvoiceDA();
-            SpeedInvoiceSqlce.UpdateForAndroidByDapper(speedInvoiceData);
+            SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
+            mySpeedInvoiceDa.UpdateForAndroidByDapper(speedInvoiceData);
 
 
         }
@@ -795,8 +795,8 @@ using System;
                 speedInvoiceData.SaveFlag = false;
                 speedInvoiceData.InvoiceType = 'S';
                 speedInvoiceData.ShiftId = 0;
-                SpeedInvoiceDA SpeedInvoiceSqlce = new SpeedInvoiceDA();
-                lastId = SpeedInvoiceSqlce.InsertForAndroidByDapper(speedInvoiceData);
+                SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
+                lastId = mySpeedInvoiceDa.InsertForAndroidByDapper(speedInvoiceData);
 
             }
 
@@ -812,8 +812,8 @@ using System;
         public string DeleteSpeedInvoice(int SpeedInvoiceId)
         {
             string result = "";
-            SpeedInvoiceDA SpeedInvoiceSqlce = new SpeedInvoiceDA();
-            result = SpeedInvoiceSqlce.Delete(SpeedInvoiceId);
+            SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
+            result = mySpeedInvoiceDa.Delete(SpeedInvoiceId);
             return result;
         }
         #endregion
@@ -824,8 +824,8 @@ using System;
         public string ChangeLocationOfSpeedInvoice(int SpeedInvoiceId, int LocationId,int DeskNumber)
         {
             string result = "";
-            SpeedInvoiceDA SpeedInvoiceSqlce = new SpeedInvoiceDA();
-            result = SpeedInvoiceSqlce.ChangeLocationOfSpeedInvoice(SpeedInvoiceId, LocationId,DeskNumber);
+            SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
+            result = mySpeedInvoiceDa.ChangeLocationOfSpeedInvoice(SpeedInvoiceId, LocationId,DeskNumber);
             return result;
         }
 
@@ -840,8 +840,8 @@ using System;
         [WebMethod]
         public void DeleteInvoiceAdjustment(int SpeedInvoiceId)
         {
-            SpeedInvoiceAdjustmentDA SpeedInvoiceAdjustmentSqlce = new SpeedInvoiceAdjustmentDA();
-            SpeedInvoiceAdjustmentSqlce.Delete(SpeedInvoiceId);
+            SpeedInvoiceAdjustmentDA mySpeedInvoiceAdjustmentDa = new SpeedInvoiceAdjustmentDA();
+            mySpeedInvoiceAdjustmentDa.Delete(SpeedInvoiceId);
         }
         #endregion
 
@@ -851,8 +851,8 @@ using System;
         [WebMethod]
         public void DeleteInvoiceItem(int SpeedInvoiceId)
         {
-            SpeedInvoiceItemDA SpeedInvoiceItemSqlce = new SpeedInvoiceItemDA();
-            SpeedInvoiceItemSqlce.Delete(SpeedInvoiceId);
+            SpeedInvoiceItemDA mySpeedInvoiceItemDa = new SpeedInvoiceItemDA();
+            mySpeedInvoiceItemDa.Delete(SpeedInvoiceId);
         }
 
         [WebMethod]
@@ -870,8 +870,8 @@ using System;
                 speedInvoiceItemData.OtherKitchen = OtherKitchen;
                 
 
-                SpeedInvoiceItemDA SpeedInvoiceItemSqlce = new SpeedInvoiceItemDA();
-                SpeedInvoiceItemSqlce.InsertForAndroidByDapper(speedInvoiceItemData);
+                SpeedInvoiceItemDA mySpeedInvoiceItemDa = new SpeedInvoiceItemDA();
+                mySpeedInvoiceItemDa.InsertForAndroidByDapper(speedInvoiceItemData);
             }
         }
 
@@ -901,8 +901,8 @@ using System;
                 speedInvoiceAdjustmentData.Amount = Result;
                 speedInvoiceAdjustmentData.CommentLine = CommentLine;
 
-                SpeedInvoiceAdjustmentDA SpeedInvoiceAdjustmentSqlce = new SpeedInvoiceAdjustmentDA();
-                SpeedInvoiceAdjustmentSqlce.InsertForAndroidByDapper(speedInvoiceAdjustmentData);
+                SpeedInvoiceAdjustmentDA mySpeedInvoiceAdjustmentDa = new SpeedInvoiceAdjustmentDA();
+                mySpeedInvoiceAdjustmentDa.InsertForAndroidByDapper(speedInvoiceAdjustmentData);
             }
         }
         #endregion
@@ -948,8 +948,8 @@ using System;
         [WebMethod]
         public List<RestInvoiceLocationDATA> FindAllLocation()
         {
-            RestInvoiceLocationDA myRestInvoicLocationDa = new RestInvoiceLocationDA();
-            return myRestInvoicLocationDa.FindAllLocationByDapper();
+            RestInvoiceLocationDA myRestInvoiceLocationDa = new RestInvoiceLocationDA();
+            return myRestInvoiceLocationDa.FindAllLocationByDapper();
         }
         #endregion
 
@@ -1041,8 +1041,8 @@ using System;
                 Decimal.TryParse(TotalPrice, NumberStyles.Any, CultureInfo.InvariantCulture, out Result);
                 speedInvoiceItemData.TotalPrice = Result;
 
-                SpeedInvoiceItemDA SpeedInvoiceItemSqlce = new SpeedInvoiceItemDA();
-                SpeedInvoiceItemSqlce.InsertForAndroidByDapper(speedInvoiceItemData);
+                SpeedInvoiceItemDA mySpeedInvoiceItemDa = new SpeedInvoiceItemDA();
+                mySpeedInvoiceItemDa.InsertForAndroidByDapper(speedInvoiceItemData);
             }
         }
         #endregion
@@ -1093,8 +1093,8 @@ using System;
         [WebMethod]
         public string GetSettingByNameSetupNet(int UserId, string Setup1Name)
         {
-            SetupNetDA mySoftwareSettingDa = new SetupNetDA();
-            return mySoftwareSettingDa.GetStringByNameByDapper(UserId, Setup1Name);
+            SetupNetDA mySetupNetDa = new SetupNetDA();
+            return mySetupNetDa.GetStringByNameByDapper(UserId, Setup1Name);
         }
 
         [WebMethod]
@@ -1202,8 +1202,8 @@ using System;
         [WebMethod]
         public Pro_UOMDATA ProUOMGetByCode(string ProCode)
         {
-            Pro_UOMDA Pro_UOMSqlce = new Pro_UOMDA();
-            return Pro_UOMSqlce.GetByCodeByDapper(ProCode);
+            Pro_UOMDA myPro_UomDa = new Pro_UOMDA();
+            return myPro_UomDa.GetByCodeByDapper(ProCode);
         }
         #endregion
 
@@ -1348,7 +1348,7 @@ using System;
 
 
 
-        #region Encription
+        #region Encryption
 
         public byte[] EncryptArray(byte[] clearData, byte[] Key, byte[] IV)
         {
@@ -1823,7 +1823,7 @@ using System;
 
         #region KitchenForAndroid
 
-        private Kitchen_DataSet GetGridKithenDtos(SpeedInvoiceDATA myInvoicePrint)
+        private Kitchen_DataSet GetGridKitchenDtos(SpeedInvoiceDATA myInvoicePrint)
         {
             Kitchen_DataSet DS = new Kitchen_DataSet();
 
@@ -1876,7 +1876,7 @@ using System;
             return DS;
         }
 
-        private Kitchen_DataSet GetGridKithenDtosByKitchenId(SpeedInvoiceDATA myInvoicePrint, int KitchenId)
+        private Kitchen_DataSet GetGridKitchenDtosByKitchenId(SpeedInvoiceDATA myInvoicePrint, int KitchenId)
         {
             Kitchen_DataSet DS = new Kitchen_DataSet();
 
@@ -1967,7 +1967,7 @@ using System;
             Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
 
-            Kitchen_DataSet Ds = GetGridKithenDtos(myInvoicePrint);
+            Kitchen_DataSet Ds = GetGridKitchenDtos(myInvoicePrint);
 
             #region چاپ گزارش بر اساس دیفالت
 
@@ -2027,9 +2027,9 @@ using System;
         public string RestInvoicePrintAndroid(int SpeedInvoiceId, int UserId, bool NewMode, bool RePrint)
         {
             string result = "Return is correct";
-            SpeedInvoiceDA SpeedInvoiceSqlce = new SpeedInvoiceDA();
+            SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
             SoftwareSettingDA mySoftwareSettingDa = new SoftwareSettingDA();
-            SpeedInvoiceDATA myInvoice = SpeedInvoiceSqlce.GetByIdByDapper(SpeedInvoiceId);
+            SpeedInvoiceDATA myInvoice = mySpeedInvoiceDa.GetByIdByDapper(SpeedInvoiceId);
             if (myInvoice == null)
             {
                 return " myInvoice == null";
@@ -2052,7 +2052,7 @@ using System;
             SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
             KitchenDA myKitchenDa = new KitchenDA();
             SpeedInvoiceDATA myInvoice = mySpeedInvoiceDa.GetByIdByDapper(SpeedInvoiceId);
-            Kitchen_DataSet DS = GetGridKithenDtosByKitchenId(myInvoice, KitchenId);
+            Kitchen_DataSet DS = GetGridKitchenDtosByKitchenId(myInvoice, KitchenId);
             KitchenDATA myKitchen = myKitchenDa.GetByIdByDapper(KitchenId);
             SetPrint(DS, myKitchen.KitchenName, 1, myKitchen.PrinterName, false);
         }
@@ -2339,7 +2339,7 @@ using System;
             Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
            
-            Kitchen_DataSet Ds = GetGridKithenDtos(myInvoice);
+            Kitchen_DataSet Ds = GetGridKitchenDtos(myInvoice);
             if (Ds.Tables["اطلاعات فاکتور"].Rows.Count == 0)
             {
                 return;
@@ -2423,7 +2423,7 @@ using System;
             Stimulsoft.Base.StiLicense.Key = "STIMULSOFT_LICENSE_KEY_PLACEHOLDER";
             Stimulsoft.Report.Components.StiPage.PagePainting -= StiPage_PagePainting;
             Stimulsoft.Report.Components.StiPage.PagePainting += StiPage_PagePainting;
-            Kitchen_DataSet Ds = GetGridKithenDtos(myInvoicePrint);
+            Kitchen_DataSet Ds = GetGridKitchenDtos(myInvoicePrint);
             if (Ds.Tables["اطلاعات فاکتور"].Rows.Count == 0)
             {
                 return "Dataset is Empty";

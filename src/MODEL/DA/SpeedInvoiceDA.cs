@@ -90,7 +90,7 @@ namespace IxleMex.MODEL.DA
         /// لیست فاکتورهای سریع در حال ویرایش یک کاربر را بر اساس شماره کاربر بر می گرداند
         /// برای ورژن اندروید
         ///</summary>
-        public List<int> FindSpeedInvoiceIdFordUserIdAndroidByDapper(int UserId)
+        public List<int> FindSpeedInvoiceIdForUserIdAndroidByDapper(int UserId)
         {
             List<int> MyReturn = new List<int>();
             try
@@ -150,7 +150,7 @@ namespace IxleMex.MODEL.DA
         /// لیست فاکتورهای سریع در حال ویرایش یک کاربر را بر اساس شماره کاربر بر می گرداند
         /// برای ورژن اندروید
         ///</summary>
-        public List<int> FindMarketSpeedInvoiceIdFordUserIdAndroidByDapper(int UserId)
+        public List<int> FindMarketSpeedInvoiceIdForUserIdAndroidByDapper(int UserId)
         {
             List<int> MyReturn = new List<int>();
             try
