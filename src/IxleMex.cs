@@ -361,29 +361,22 @@ using System;
         [WebMethod]
         public string GetCurrentShamsiDateFromServer()
         {
-            string lastId = "";
             CommonDA myCommonDa = new CommonDA();
-            DateTime time = DateTime.Now;
-            lastId=myCommonDa.MiladiToShamsi(time);
-            return lastId;
+            return myCommonDa.MiladiToShamsi(DateTime.Now);
         }
 
         [WebMethod]
         public int GetStatusId(int SpeedInvoiceId)
         {
-            int lastId = 1;
             SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
-            lastId =mySpeedInvoiceDa.GetStatusIdByDapper(SpeedInvoiceId);
-            return lastId;
+            return mySpeedInvoiceDa.GetStatusIdByDapper(SpeedInvoiceId);
         }
 
         [WebMethod]
         public bool GetStatuOfEditting(int SpeedInvoiceId)
         {
-            bool lastId = false;
             SpeedInvoiceDA mySpeedInvoiceDa = new SpeedInvoiceDA();
-            lastId = mySpeedInvoiceDa.GetStatuOfEdittingByDapper(SpeedInvoiceId);
-            return lastId;
+            return mySpeedInvoiceDa.GetStatuOfEdittingByDapper(SpeedInvoiceId);
         }
 
         [WebMethod]
@@ -519,7 +512,7 @@ using System;
                         speedInvoiceData.FNaghd = speedInvoiceData.TotalPrice;
                         break;
                     case 1:
-                        speedInvoiceData.FNesieh = speedInvoiceData.TotalPrice; ;
+                        speedInvoiceData.FNesieh = speedInvoiceData.TotalPrice;
                         break;
                     case 2:
                         speedInvoiceData.Fcart = speedInvoiceData.TotalPrice;
@@ -1417,7 +1410,7 @@ using System;
             RemotePrinterDA myRemotePrinterDa = new RemotePrinterDA();
 
             
-            string ServerName = ConfigurationManager.AppSettings["ServerName"].ToString().ToLower();
+            string ServerName = ConfigurationManager.AppSettings["ServerName"].ToLower();
             
             RemotePrinterDATA myRemotePrinter = myRemotePrinterDa.GetRemotePrinterByIdByDapper(RemotePrinterId);
             if (myRemotePrinter == null)
@@ -1485,8 +1478,7 @@ using System;
                 {
                     Stimulsoft.Report.StiReport report = new Stimulsoft.Report.StiReport();
                     string ReportNullPath = ConfigurationManager.AppSettings["ReportNullPath"];
-                    string ReportNullPath1 = ReportNullPath + "Belit.mrt";
-                    report.Load(ReportNullPath1);
+                    report.Load(ReportNullPath + "Belit.mrt");
                     report.ReportName = " بلیط شماره " + BelitId;
 
                     report.PrinterSettings.PrinterName = myRemotePrinter.PrinterName;
@@ -1513,7 +1505,7 @@ using System;
 
         static void StiPage_PagePainting(object sender, Stimulsoft.Report.Events.StiPagePaintEventArgs e)
         {
-            System.Drawing.Font myFont = new System.Drawing.Font("Tahoma", (float)(8 * (float)((Stimulsoft.Report.Components.StiPage)(sender)).Zoom));
+            System.Drawing.Font myFont = new System.Drawing.Font("Tahoma", 8 * (float)((Stimulsoft.Report.Components.StiPage)sender).Zoom);
             System.Drawing.StringFormat stringFormat = new System.Drawing.StringFormat();
             stringFormat.LineAlignment = System.Drawing.StringAlignment.Far;
             stringFormat.Alignment = System.Drawing.StringAlignment.Near;
@@ -1605,8 +1597,7 @@ using System;
                 {
                     Stimulsoft.Report.StiReport report = new Stimulsoft.Report.StiReport();
                     string ReportNullPath = ConfigurationManager.AppSettings["ReportNullPath"];
-                    string ReportNullPath1 = ReportNullPath + "InvoiceD.mrt";
-                    report.Load(ReportNullPath1);
+                    report.Load(ReportNullPath + "InvoiceD.mrt");
                     report.ReportName = " فاکتور شماره " + SpeedInvoiceId;
 
                     report.PrinterSettings.PrinterName = myRemotePrinter.PrinterName;
@@ -1636,7 +1627,7 @@ using System;
             StiUserReportDA myStiUserReport = new StiUserReportDA();
             RemotePrinterDA myRemotePrinterDa = new RemotePrinterDA();
             
-            string ServerName = ConfigurationManager.AppSettings["ServerName"].ToString().ToLower();
+            string ServerName = ConfigurationManager.AppSettings["ServerName"].ToLower();
 
             string _Kit = mySoftwareSettingDa.GetStringByNameByDapper("_Kit");
             string PrinterName = myPcDefaultDa.GetStringByNameByDapper(System.Net.Dns.GetHostName().Trim().ToLower(), "DefaultRestModirPrinterName");
@@ -1698,8 +1689,7 @@ using System;
                 {
                     Stimulsoft.Report.StiReport report = new Stimulsoft.Report.StiReport();
                     string ReportNullPath = ConfigurationManager.AppSettings["ReportNullPath"];
-                    string ReportNullPath1 = ReportNullPath + "InvoiceD.mrt";
-                    report.Load(ReportNullPath1);
+                    report.Load(ReportNullPath + "InvoiceD.mrt");
                     report.ReportName = " فاکتور شماره " + SpeedInvoiceId;
 
                     report.PrinterSettings.PrinterName = PrinterName;
@@ -1799,8 +1789,7 @@ using System;
                 {
                     Stimulsoft.Report.StiReport report = new Stimulsoft.Report.StiReport();
                     string ReportNullPath = ConfigurationManager.AppSettings["ReportNullPath"];
-                    string ReportNullPath1 = ReportNullPath + "InvoiceS.mrt";
-                    report.Load(ReportNullPath1);
+                    report.Load(ReportNullPath + "InvoiceS.mrt");
                     report.ReportName = " فاکتور شماره " + SpeedInvoiceId;
 
                     report.PrinterSettings.PrinterName = myRemotePrinter.PrinterName;
@@ -2002,8 +1991,7 @@ using System;
                 {
                     Stimulsoft.Report.StiReport report = new Stimulsoft.Report.StiReport();
                     string ReportNullPath = ConfigurationManager.AppSettings["ReportNullPath"];
-                    string ReportNullPath1 = ReportNullPath + "KitchenJustPrintInvoiceNumber.mrt";
-                    report.Load(ReportNullPath1);
+                    report.Load(ReportNullPath + "KitchenJustPrintInvoiceNumber.mrt");
                     report.ReportName = " شماره " + myInvoicePrint.SpeedInvoiceId;
                     int KitchenIdOfCustomerPaper = mySoftwareSettingDa.GetIdByNameByDapper("KitchenIdOfCustomerPaper");
                     KitchenDATA myKitchen = myKitchenDa.GetByIdByDapper(KitchenIdOfCustomerPaper);
@@ -2065,7 +2053,7 @@ using System;
             KitchenDA myKitchenDa = new KitchenDA();
             SoftwareSettingDA mySoftwareSettingDa = new SoftwareSettingDA();
             Kitchen_ProductDA myKitchen_ProductDa = new Kitchen_ProductDA();
-            string ServerName = ConfigurationManager.AppSettings["ServerName"].ToString().ToLower();
+            string ServerName = ConfigurationManager.AppSettings["ServerName"].ToLower();
             const string TableName = "اطلاعات اقلام ویرایش شده";
             string[] Columns = { "TitleId", "TitleName", "ProductId", "ProductName", "Few", "Description", "LocationName", "FewGuest", "SpeedInvoiceId", "StartDate", "StartTime", "CustomerName", "UserName", "ItemDescription", "DeskNumber", "PlaceId", "Outer_Order", "KitchenId" };
 
@@ -2314,7 +2302,7 @@ using System;
             KalamDA myKalamDa = new KalamDA();
             StiUserReportDA myStiUserReport = new StiUserReportDA();
             KitchenDA myKitchenDa = new KitchenDA();
-            string ServerName = ConfigurationManager.AppSettings["ServerName"].ToString().ToLower();
+            string ServerName = ConfigurationManager.AppSettings["ServerName"].ToLower();
             
             int FewPrint = myPcDefaultDa.GetIdByNameByDapper(ServerName, "FewPrintBoofeh");
             if (FewPrint == 0)
@@ -2385,8 +2373,7 @@ using System;
 
                     Stimulsoft.Report.StiReport report = new Stimulsoft.Report.StiReport();
                     string ReportNullPath = ConfigurationManager.AppSettings["ReportNullPath"];
-                    string ReportNullPath1 = ReportNullPath + "PrintForBack.mrt";
-                    report.Load(ReportNullPath1);
+                    report.Load(ReportNullPath + "PrintForBack.mrt");
                     report.ReportName = " شماره " + myInvoice.SpeedInvoiceId;
                     string PrinterName = myPcDefaultDa.GetStringByNameByDapper(System.Net.Dns.GetHostName().Trim().ToLower(), "DefaultRestBoofPrinterName");
                     report.PrinterSettings.PrinterName = PrinterName;
@@ -2978,8 +2965,7 @@ using System;
                 {
                     Stimulsoft.Report.StiReport report = new Stimulsoft.Report.StiReport();
                     string ReportNullPath = ConfigurationManager.AppSettings["ReportNullPath"];
-                    string ReportNullPath1 = ReportNullPath + "PrintForKitchen.mrt";
-                    report.Load(ReportNullPath1);
+                    report.Load(ReportNullPath + "PrintForKitchen.mrt");
                     report.ReportName = "چاپ " + kitchenName;
                     report.PrinterSettings.PrinterName = printerName;
                     report.Compile();
@@ -3056,8 +3042,7 @@ using System;
                 {
                     Stimulsoft.Report.StiReport report = new Stimulsoft.Report.StiReport();
                     string ReportNullPath = ConfigurationManager.AppSettings["ReportNullPath"];
-                    string ReportNullPath1 = ReportNullPath + "PrintForKitchenEdited.mrt";
-                    report.Load(ReportNullPath1);
+                    report.Load(ReportNullPath + "PrintForKitchenEdited.mrt");
                     report.ReportName = "چاپ " + kitchenName;
                     report.PrinterSettings.PrinterName = printerName;
                     report.Compile();
