@@ -2727,7 +2727,7 @@ using System;
             }
 
             Kitchen_ProductDA myKitchen_ProductDa = new Kitchen_ProductDA();
-            Kitchen_DataSet Ds7 = new Kitchen_DataSet();
+            Kitchen_DataSet ReprintDs = new Kitchen_DataSet();
 
 
 
@@ -2772,7 +2772,7 @@ using System;
                                 {
                                     ProductIdIsRepeated = true;
 
-                                    DataRow r = Ds7.Tables["اطلاعات فاکتور"].NewRow();
+                                    DataRow r = ReprintDs.Tables["اطلاعات فاکتور"].NewRow();
 
                                     r["SpeedInvoiceId"] = Ds.Tables["اطلاعات فاکتور"].Rows[i11]["SpeedInvoiceId"];
                                     r["CustomerId"] = Ds.Tables["اطلاعات فاکتور"].Rows[i11]["CustomerId"];
@@ -2793,7 +2793,7 @@ using System;
                                     r["ItemDescription"] = Ds.Tables["اطلاعات فاکتور"].Rows[i11]["ItemDescription"];
                                     r["UOMName"] = Ds.Tables["اطلاعات فاکتور"].Rows[i11]["UOMName"];
                                     r["ProductId"] = Ds.Tables["اطلاعات فاکتور"].Rows[i11]["ProductId"];
-                                    Ds7.Tables["اطلاعات فاکتور"].Rows.Add(r);
+                                    ReprintDs.Tables["اطلاعات فاکتور"].Rows.Add(r);
                                     break;
                                 }
                             }
@@ -2806,24 +2806,24 @@ using System;
                     }
                 }
             }
-            if (Ds7.Tables["اطلاعات فاکتور"].Rows.Count > 0)
+            if (ReprintDs.Tables["اطلاعات فاکتور"].Rows.Count > 0)
             {
-                DataView DV = new DataView(Ds7.Tables["اطلاعات فاکتور"]);
+                DataView DV = new DataView(ReprintDs.Tables["اطلاعات فاکتور"]);
 
                 DataTable DT = new DataTable("اطلاعات فاکتور");
                 DV.Sort = " KitchenId ASC ";
                 DT = DV.ToTable().Copy();
-                if (Ds7.Tables.Contains("اطلاعات فاکتور"))
+                if (ReprintDs.Tables.Contains("اطلاعات فاکتور"))
                 {
-                    Ds7.Tables.Remove("اطلاعات فاکتور");
+                    ReprintDs.Tables.Remove("اطلاعات فاکتور");
                 }
-                Ds7.Tables.Add(DT);
+                ReprintDs.Tables.Add(DT);
 
 
-                Kitchen_DataSet Ds8 = new Kitchen_DataSet();
-                for (int i13 = 0; i13 < Ds7.Tables["اطلاعات فاکتور"].Rows.Count; i13++)
+                Kitchen_DataSet DsReprint = new Kitchen_DataSet();
+                for (int i13 = 0; i13 < ReprintDs.Tables["اطلاعات فاکتور"].Rows.Count; i13++)
                 {
-                    int KitchenIdP = Convert.ToInt32(Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["KitchenId"]);
+                    int KitchenIdP = Convert.ToInt32(ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["KitchenId"]);
 
 
                     KitchenDATA myKitchen = myKitchenDa.GetByIdByDapper(KitchenIdP);
@@ -2833,70 +2833,70 @@ using System;
                         return "myKitchen == null";
                     }
 
-                    DataRow r = Ds8.Tables["اطلاعات فاکتور"].NewRow();
+                    DataRow r = DsReprint.Tables["اطلاعات فاکتور"].NewRow();
 
-                    r["SpeedInvoiceId"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["SpeedInvoiceId"];
-                    r["CustomerId"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["CustomerId"];
-                    r["UserName"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["UserName"];
-                    r["StartDate"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["StartDate"];
-                    r["StartTime"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["StartTime"];
-                    r["Description"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["Description"];
-                    r["DeskNumber"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["DeskNumber"];
-                    r["Outer_Order"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["Outer_Order"];
-                    r["FewGuest"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["FewGuest"];
-                    r["LocationName"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["LocationName"];
-                    r["PlaceId"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["PlaceId"];
-                    r["KitchenId"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["KitchenId"];
-                    r["PeikName"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["PeikName"];
-                    r["ProductCode"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["ProductCode"];
-                    r["ProductName"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["ProductName"];
-                    r["Few"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["Few"];
-                    r["ItemDescription"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["ItemDescription"];
-                    r["UOMName"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["UOMName"];
-                    r["ProductId"] = Ds7.Tables["اطلاعات فاکتور"].Rows[i13]["ProductId"];
-                    Ds8.Tables["اطلاعات فاکتور"].Rows.Add(r);
-                    for (int j = i13 + 1; j < Ds7.Tables["اطلاعات فاکتور"].Rows.Count; j++)
+                    r["SpeedInvoiceId"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["SpeedInvoiceId"];
+                    r["CustomerId"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["CustomerId"];
+                    r["UserName"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["UserName"];
+                    r["StartDate"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["StartDate"];
+                    r["StartTime"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["StartTime"];
+                    r["Description"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["Description"];
+                    r["DeskNumber"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["DeskNumber"];
+                    r["Outer_Order"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["Outer_Order"];
+                    r["FewGuest"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["FewGuest"];
+                    r["LocationName"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["LocationName"];
+                    r["PlaceId"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["PlaceId"];
+                    r["KitchenId"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["KitchenId"];
+                    r["PeikName"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["PeikName"];
+                    r["ProductCode"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["ProductCode"];
+                    r["ProductName"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["ProductName"];
+                    r["Few"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["Few"];
+                    r["ItemDescription"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["ItemDescription"];
+                    r["UOMName"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["UOMName"];
+                    r["ProductId"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[i13]["ProductId"];
+                    DsReprint.Tables["اطلاعات فاکتور"].Rows.Add(r);
+                    for (int j = i13 + 1; j < ReprintDs.Tables["اطلاعات فاکتور"].Rows.Count; j++)
                     {
-                        int Id1 =Convert.ToInt32(Ds7.Tables["اطلاعات فاکتور"].Rows[j]["KitchenId"]);
+                        int Id1 =Convert.ToInt32(ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["KitchenId"]);
                         if (Id1 == KitchenIdP)
                         {
-                            r = Ds8.Tables["اطلاعات فاکتور"].NewRow();
-                            r["SpeedInvoiceId"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["SpeedInvoiceId"];
-                            r["CustomerId"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["CustomerId"];
-                            r["UserName"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["UserName"];
-                            r["StartDate"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["StartDate"];
-                            r["StartTime"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["StartTime"];
-                            r["Description"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["Description"];
-                            r["DeskNumber"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["DeskNumber"];
-                            r["Outer_Order"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["Outer_Order"];
-                            r["FewGuest"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["FewGuest"];
-                            r["LocationName"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["LocationName"];
-                            r["PlaceId"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["PlaceId"];
-                            r["KitchenId"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["KitchenId"];
-                            r["PeikName"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["PeikName"];
-                            r["ProductCode"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["ProductCode"];
-                            r["ProductName"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["ProductName"];
-                            r["Few"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["Few"];
-                            r["ItemDescription"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["ItemDescription"];
-                            r["UOMName"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["UOMName"];
-                            r["ProductId"] = Ds7.Tables["اطلاعات فاکتور"].Rows[j]["ProductId"];
-                            Ds8.Tables["اطلاعات فاکتور"].Rows.Add(r);
+                            r = DsReprint.Tables["اطلاعات فاکتور"].NewRow();
+                            r["SpeedInvoiceId"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["SpeedInvoiceId"];
+                            r["CustomerId"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["CustomerId"];
+                            r["UserName"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["UserName"];
+                            r["StartDate"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["StartDate"];
+                            r["StartTime"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["StartTime"];
+                            r["Description"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["Description"];
+                            r["DeskNumber"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["DeskNumber"];
+                            r["Outer_Order"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["Outer_Order"];
+                            r["FewGuest"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["FewGuest"];
+                            r["LocationName"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["LocationName"];
+                            r["PlaceId"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["PlaceId"];
+                            r["KitchenId"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["KitchenId"];
+                            r["PeikName"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["PeikName"];
+                            r["ProductCode"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["ProductCode"];
+                            r["ProductName"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["ProductName"];
+                            r["Few"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["Few"];
+                            r["ItemDescription"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["ItemDescription"];
+                            r["UOMName"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["UOMName"];
+                            r["ProductId"] = ReprintDs.Tables["اطلاعات فاکتور"].Rows[j]["ProductId"];
+                            DsReprint.Tables["اطلاعات فاکتور"].Rows.Add(r);
                             i13++;
                         }
                         else
                         {
-                            if (Ds8.Tables["اطلاعات فاکتور"].Rows.Count > 0)
+                            if (DsReprint.Tables["اطلاعات فاکتور"].Rows.Count > 0)
                             {
-                                Return = SetPrint(Ds8, myKitchen.KitchenName, myKitchen.FewPrint, myKitchen.PrinterName, newmode);
-                                Ds8 = new Kitchen_DataSet();
+                                Return = SetPrint(DsReprint, myKitchen.KitchenName, myKitchen.FewPrint, myKitchen.PrinterName, newmode);
+                                DsReprint = new Kitchen_DataSet();
                             }
                             break;
                         }
                     }
-                    if (Ds8.Tables["اطلاعات فاکتور"].Rows.Count > 0)
+                    if (DsReprint.Tables["اطلاعات فاکتور"].Rows.Count > 0)
                     {
-                        Return = SetPrint(Ds8, myKitchen.KitchenName, myKitchen.FewPrint, myKitchen.PrinterName, newmode);
-                        Ds8 = new Kitchen_DataSet();
+                        Return = SetPrint(DsReprint, myKitchen.KitchenName, myKitchen.FewPrint, myKitchen.PrinterName, newmode);
+                        DsReprint = new Kitchen_DataSet();
                     }
                 }
 
