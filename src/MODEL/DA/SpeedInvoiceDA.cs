@@ -475,23 +475,23 @@ namespace IxleMex.MODEL.DA
 
             DateTime MyDate = Convert.ToDateTime(MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["StartDate"]);
             string MyTime = Convert.ToString(MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["StartTime"]);
-            string al = CommonDA.MiladiToShamsi(MyDate);
+            string ShamsiDate = CommonDA.MiladiToShamsi(MyDate);
 
-            string al_ = al.Substring(0, 4);//سال
-            string al__ = al.Substring(5, 2);//ماه
-            string al___ = al.Substring(8, 2); //روز
-            string al____ = SpeedInvoiceId.ToString(); //شماره فاکتور
-            string mh = MyTime.Substring(0, 2);//ساعت
-            string mh_ = MyTime.Substring(3, 2);//دقيقه
-            string mh__ = MyTime.Substring(6, 2);//ثانيه
-            string mh___ = mh + mh_ + mh__;
-            string mh____ = al_ + al__ + al___ + mh___ + al____;
+            string Year = ShamsiDate.Substring(0, 4);//سال
+            string Month = ShamsiDate.Substring(5, 2);//ماه
+            string Day = ShamsiDate.Substring(8, 2); //روز
+            string InvoiceNumber = SpeedInvoiceId.ToString(); //شماره فاکتور
+            string Hour = MyTime.Substring(0, 2);//ساعت
+            string Minute = MyTime.Substring(3, 2);//دقيقه
+            string Second = MyTime.Substring(6, 2);//ثانيه
+            string Time = Hour + Minute + Second;
+            string TotalBarcode = Year + Month + Day + Time + InvoiceNumber;
 
-            MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["TotalBarcode"] = mh____;
+            MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["TotalBarcode"] = TotalBarcode;
 
             //کالام
-            string t = KalamDA.GetKalam();
-            MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["Kalam"] = t;
+            string Kalam = KalamDA.GetKalam();
+            MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["Kalam"] = Kalam;
             //کالام
 
             int CustomerId = Convert.ToInt32(MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["CustomerId"]);
@@ -529,9 +529,9 @@ namespace IxleMex.MODEL.DA
                 }
             }
 
-            decimal md = CustomerDA.RetMandehHesab(CustomerId);
+            decimal Mandeh = CustomerDA.RetMandehHesab(CustomerId);
 
-            MyReturn.Tables["اطلاعات طرف حساب"].Rows[0]["Mandeh"] = md;
+            MyReturn.Tables["اطلاعات طرف حساب"].Rows[0]["Mandeh"] = Mandeh;
 
 
             #endregion طرف حساب
@@ -631,17 +631,17 @@ namespace IxleMex.MODEL.DA
             #endregion اقلام فاکتور
 
             #region اضافات و کسورات فاکتور
-            DataRow newRow_3;
+            DataRow newRow;
             decimal Service = AdjustmentDA.GetSpeedInvoiceAdjustmentAmountByModel(SpeedInvoiceId, 1);
             decimal Afzoodeh = AdjustmentDA.GetSpeedInvoiceAdjustmentAmountByModel(SpeedInvoiceId, 2);
             decimal Discount = AdjustmentDA.GetSpeedInvoiceAdjustmentAmountByModel(SpeedInvoiceId, 3);
 
-            newRow_3 = MyReturn.Tables["اضافات و کسورات فاکتور"].NewRow();
-            newRow_3["SpeedInvoiceId"] = SpeedInvoiceId;
-            newRow_3["Service"] = Service;
-            newRow_3["Afzoodeh"] = Afzoodeh;
-            newRow_3["Discount"] = Discount;
-            MyReturn.Tables["اضافات و کسورات فاکتور"].Rows.Add(newRow_3);
+            newRow = MyReturn.Tables["اضافات و کسورات فاکتور"].NewRow();
+            newRow["SpeedInvoiceId"] = SpeedInvoiceId;
+            newRow["Service"] = Service;
+            newRow["Afzoodeh"] = Afzoodeh;
+            newRow["Discount"] = Discount;
+            MyReturn.Tables["اضافات و کسورات فاکتور"].Rows.Add(newRow);
             #endregion اضافات و کسورات فاکتور
 
             return MyReturn;
@@ -696,23 +696,23 @@ namespace IxleMex.MODEL.DA
 
             DateTime MyDate = Convert.ToDateTime(MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["StartDate"]);
             string MyTime = Convert.ToString(MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["StartTime"]);
-            string al = CommonDA.MiladiToShamsi(MyDate);
+            string ShamsiDate = CommonDA.MiladiToShamsi(MyDate);
 
-            string al_ = al.Substring(0, 4);//سال
-            string al__ = al.Substring(5, 2);//ماه
-            string al___ = al.Substring(8, 2); //روز
-            string al____ = SpeedInvoiceId.ToString(); //شماره فاکتور
-            string mh = MyTime.Substring(0, 2);//ساعت
-            string mh_ = MyTime.Substring(3, 2);//دقيقه
-            string mh__ = MyTime.Substring(6, 2);//ثانيه
-            string mh___ = mh + mh_ + mh__;
-            string mh____ = al_ + al__ + al___ + mh___ + al____;
+            string Year = ShamsiDate.Substring(0, 4);//سال
+            string Month = ShamsiDate.Substring(5, 2);//ماه
+            string Day = ShamsiDate.Substring(8, 2); //روز
+            string InvoiceNumber = SpeedInvoiceId.ToString(); //شماره فاکتور
+            string Hour = MyTime.Substring(0, 2);//ساعت
+            string Minute = MyTime.Substring(3, 2);//دقيقه
+            string Second = MyTime.Substring(6, 2);//ثانيه
+            string Time = Hour + Minute + Second;
+            string TotalBarcode = Year + Month + Day + Time + InvoiceNumber;
 
-            MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["TotalBarcode"] = mh____;
+            MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["TotalBarcode"] = TotalBarcode;
 
             //کالام
-            string t = KalamDA.GetKalam();
-            MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["Kalam"] = t;
+            string Kalam = KalamDA.GetKalam();
+            MyReturn.Tables["اطلاعات فاکتور"].Rows[0]["Kalam"] = Kalam;
             //کالام
 
 
@@ -753,9 +753,9 @@ namespace IxleMex.MODEL.DA
                 }
             }
 
-            decimal md = CustomerDA.RetMandehHesab(CustomerId);
+            decimal Mandeh = CustomerDA.RetMandehHesab(CustomerId);
 
-            MyReturn.Tables["اطلاعات طرف حساب"].Rows[0]["Mandeh"] = md;
+            MyReturn.Tables["اطلاعات طرف حساب"].Rows[0]["Mandeh"] = Mandeh;
 
 
             #endregion طرف حساب
@@ -855,17 +855,17 @@ namespace IxleMex.MODEL.DA
             #endregion اقلام فاکتور
 
             #region اضافات و کسورات فاکتور
-            DataRow newRow_3;
+            DataRow newRow;
             decimal Service = AdjustmentDA.GetSpeedInvoiceAdjustmentAmountByModel(SpeedInvoiceId, 1);
             decimal Afzoodeh = AdjustmentDA.GetSpeedInvoiceAdjustmentAmountByModel(SpeedInvoiceId, 2);
             decimal Discount = AdjustmentDA.GetSpeedInvoiceAdjustmentAmountByModel(SpeedInvoiceId, 3);
 
-            newRow_3 = MyReturn.Tables["اضافات و کسورات فاکتور"].NewRow();
-            newRow_3["SpeedInvoiceId"] = SpeedInvoiceId;
-            newRow_3["Service"] = Service;
-            newRow_3["Afzoodeh"] = Afzoodeh;
-            newRow_3["Discount"] = Discount;
-            MyReturn.Tables["اضافات و کسورات فاکتور"].Rows.Add(newRow_3);
+            newRow = MyReturn.Tables["اضافات و کسورات فاکتور"].NewRow();
+            newRow["SpeedInvoiceId"] = SpeedInvoiceId;
+            newRow["Service"] = Service;
+            newRow["Afzoodeh"] = Afzoodeh;
+            newRow["Discount"] = Discount;
+            MyReturn.Tables["اضافات و کسورات فاکتور"].Rows.Add(newRow);
             #endregion اضافات و کسورات فاکتور
 
             return MyReturn;
