@@ -39,7 +39,7 @@ namespace IxleMex.MODEL.DA
                 }
             }
             catch (Exception ex)
-            { Exception exc= ex;           }
+            { }
 
             return result;
         }
@@ -68,7 +68,7 @@ namespace IxleMex.MODEL.DA
                 }
             }
             catch (Exception ex)
-            { Exception exc = ex; }
+            { }
 
             return result;
         }
@@ -84,7 +84,7 @@ namespace IxleMex.MODEL.DA
                 }
             }
             catch (Exception ex)
-            { Exception exc = ex; }
+            { }
             return result;
         }
 
@@ -172,7 +172,6 @@ namespace IxleMex.MODEL.DA
                     catch (Exception ex)
                     {
                         result = 0;
-                        Exception exp1 = ex;
                     }
                 }
             }

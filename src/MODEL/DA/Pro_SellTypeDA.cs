@@ -30,7 +30,6 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
-                Exception ex1 = ex;
             }
             return theList;
         }

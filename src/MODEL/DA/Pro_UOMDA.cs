@@ -43,7 +43,6 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
-                Exception ex1 = ex;
             }
 
 
@@ -64,7 +63,6 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
-                Exception ex1 = ex;
             }
             return theList;
         }

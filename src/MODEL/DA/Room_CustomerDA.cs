@@ -41,7 +41,6 @@ namespace IxleMex.MODEL.DA
                 }
                 catch (Exception ex)
                 {
-                    Exception ex1 = ex;
                     
                         theData = null;
 

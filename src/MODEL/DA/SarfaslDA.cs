@@ -30,7 +30,6 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
-                Exception ex1 = ex;
                 theSarfaslDATA = null;
             }
             return theSarfaslDATA;
@@ -83,7 +82,6 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
-                Exception ex1 = ex;
             }
 
             return retval;
@@ -101,7 +99,6 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
-                Exception ex1 = ex;
             }
 
             return retval;
@@ -119,7 +116,6 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
-                Exception ex1 = ex;
             }
 
             return retval;
