@@ -118,8 +118,7 @@ static class Db
         c.CreateFunction("GETDATE", () => TdsReader.Fmt(DateTime.Now), isDeterministic: false);
         c.CreateFunction("ROWVERSION", () =>
         {
-            long v = Interlocked.Increment(ref rowVersion);
-            var b = BitConverter.GetBytes(v); Array.Reverse(b); return b;
+            var b = BitConverter.GetBytes(Interlocked.Increment(ref rowVersion)); Array.Reverse(b); return b;
         }, isDeterministic: false);
         c.CreateFunction("LEN", (string s) => s == null ? (long?)null : s.TrimEnd(' ').Length, isDeterministic: true);
         c.CreateFunction("T_LEFT", (string s, long n) => s == null ? null : s[..(int)Math.Clamp(n, 0, s.Length)], isDeterministic: true);

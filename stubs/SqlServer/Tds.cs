@@ -282,11 +282,11 @@ sealed class TdsReader
                 {
                     U8(); U8(); int scale = U8(); int len = U8();
                     if (len == 0) return null;
-                    bool pos = U8() == 1;
+                    bool positive = U8() == 1;
                     var mag = new BigInteger(Bytes(len - 1), isUnsigned: true);
-                    if (scale == 0 && mag <= long.MaxValue) return pos ? (long)mag : -(long)mag;
+                    if (scale == 0 && mag <= long.MaxValue) return positive ? (long)mag : -(long)mag;
                     decimal m = (decimal)mag / (decimal)BigInteger.Pow(10, scale);
-                    return (double)(pos ? m : -m);
+                    return (double)(positive ? m : -m);
                 }
             case 0x28: { int len = U8(); return len == 0 ? null : Fmt(DateTime.MinValue.AddDays(U24())); }
             case 0x29: case 0x2A: case 0x2B:

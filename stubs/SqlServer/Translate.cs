@@ -133,7 +133,7 @@ static class Translate
     {
         var code = Code(toks);
         var st = new Stmt { Kind = StmtKind.Other, OriginalText = string.Concat(toks.Select(t => t.Text)) };
-        string f = code[0].Text.ToUpperInvariant(), s2 = code.Count > 1 ? code[1].Text.ToUpperInvariant() : "";
+        string f = code[0].Text.ToUpperInvariant(), second = code.Count > 1 ? code[1].Text.ToUpperInvariant() : "";
         switch (f)
         {
             case "SELECT": case "WITH": st.Kind = StmtKind.Select; break;
@@ -142,7 +142,7 @@ static class Translate
             case "DELETE": st.Kind = StmtKind.Delete; break;
             case "SET": case "PRINT": case "USE": case "DECLARE": case "GO": case "RETURN": st.Kind = StmtKind.Skip; return st;
             case "BEGIN":
-                if (s2.StartsWith("TRAN")) { st.Kind = StmtKind.Begin; return st; }
+                if (second.StartsWith("TRAN")) { st.Kind = StmtKind.Begin; return st; }
                 st.Kind = StmtKind.Skip; return st; // BEGIN/END blocks of procedure bodies
             case "END": st.Kind = StmtKind.Skip; return st;
             case "COMMIT": st.Kind = StmtKind.Commit; return st;
@@ -258,7 +258,7 @@ static class Translate
             if (w == "TOP")
             {
                 // TOP (n) [PERCENT] / TOP n
-                int j = nx; string num = null; int end;
+                int j = nx; string num; int end;
                 if (j < t.Count && t[j].IsOp("(")) { end = Match(t, j); num = string.Concat(t.GetRange(j + 1, end - j - 1).Select(x => x.Text)).Trim(); }
                 else { end = j; num = j < t.Count ? t[j].Text : "0"; }
                 int pj = Next(t, end);
@@ -401,8 +401,8 @@ static class Translate
             }
             var typeToks = new List<Tok> { def[i++] };
             if (i < def.Count && def[i].IsOp("(")) { int e = Match(def, i); typeToks.AddRange(def.GetRange(i, e - i + 1)); i = e + 1; }
-            string tsType = string.Concat(typeToks.Select(t => t.Name)).ToLowerInvariant();
-            cols.Add((col, tsType));
+            string tsqlType = string.Concat(typeToks.Select(t => t.Name)).ToLowerInvariant();
+            cols.Add((col, tsqlType));
             bool isIdentity = false, notNull = false, isPk = false, unique = false; string dflt = null;
             for (; i < def.Count; i++)
             {
@@ -426,13 +426,13 @@ static class Translate
                 outDefs.Add($"[{col}] INTEGER PRIMARY KEY AUTOINCREMENT");
                 continue;
             }
-            string sqlType = tsType switch
+            string sqlType = tsqlType switch
             {
                 var x when x.StartsWith("timestamp") || x.StartsWith("rowversion") || x.StartsWith("varbinary") || x.StartsWith("binary") || x == "image" => "BLOB",
                 var x when x.Contains("(max)") => x.Replace("(max)", ""),
                 var x => x
             };
-            if (tsType == "timestamp" || tsType == "rowversion") { tsCols.Add(col); notNull = false; dflt = null; } // filled by triggers
+            if (tsqlType == "timestamp" || tsqlType == "rowversion") { tsCols.Add(col); notNull = false; dflt = null; } // filled by triggers
             outDefs.Add($"[{col}] {sqlType}{(notNull ? " NOT NULL" : "")}{(isPk ? " PRIMARY KEY" : "")}{(unique ? " UNIQUE" : "")}{(dflt != null ? " DEFAULT " + dflt : "")}");
         }
         var ddl = new List<string> { $"CREATE TABLE [{table}] (\n    {string.Join(",\n    ", outDefs)}\n)" };
@@ -457,17 +457,17 @@ static class Translate
     /// <summary>CREATE PROC[EDURE] name @p type [= default], ... AS body</summary>
     public static Proc CreateProc(List<Tok> toks)
     {
-        int i = 0; var code = toks;
-        int NextCode(int j) { j++; while (j < code.Count && (code[j].Type == T.Ws || code[j].Type == T.Comment)) j++; return j; }
+        int i;
+        int NextCode(int j) { j++; while (j < toks.Count && (toks[j].Type == T.Ws || toks[j].Type == T.Comment)) j++; return j; }
         i = NextCode(toks.FindIndex(t => t.Is("PROCEDURE") || t.Is("PROC")));
-        string name = code[i].Name;
-        while (NextCode(i) < code.Count && code[NextCode(i)].IsOp(".")) { i = NextCode(NextCode(i)); name = code[i].Name; }
+        string name = toks[i].Name;
+        while (NextCode(i) < toks.Count && toks[NextCode(i)].IsOp(".")) { i = NextCode(NextCode(i)); name = toks[i].Name; }
         var ps = new List<(string, string, string)>();
         int asAt = -1, depth = 0;
         var cur = new List<Tok>();
-        for (int j = NextCode(i); j < code.Count; j++)
+        for (int j = NextCode(i); j < toks.Count; j++)
         {
-            var t = code[j];
+            var t = toks[j];
             if (t.Type == T.Ws || t.Type == T.Comment) continue;
             if (t.IsOp("(")) depth++; if (t.IsOp(")")) depth--;
             if (depth == 0 && t.Is("AS")) { asAt = j; break; }
@@ -475,7 +475,7 @@ static class Translate
             cur.Add(t);
         }
         AddParam(cur, ps);
-        string body = string.Concat(code.Skip(asAt + 1).Select(t => t.Text)).Trim();
+        string body = string.Concat(toks.Skip(asAt + 1).Select(t => t.Text)).Trim();
         return new Proc(name, ps, body);
     }
     static void AddParam(List<Tok> p, List<(string, string, string)> ps)
