@@ -75,8 +75,8 @@ namespace IxleMex.Tests
             var id = Service.InsertCustomerFromTabletPakhsh("سارا", "احمدی", "021777", "0912000", "0012345678", "اصفهان", 3, "");
 
             Assert.Equal(-1, id);
-            Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM dbo.Customer")));
-            Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT COUNT(*) FROM dbo.Sarfasl")));
+            Assert.Equal(1, Db.Scalar("SELECT COUNT(*) FROM dbo.Customer"));
+            Assert.Equal(2, Db.Scalar("SELECT COUNT(*) FROM dbo.Sarfasl"));
         }
     }
 }
