@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the IxleMex web service here: builds when needed, then the SQL Server stand-in on
-# 127.0.0.1:1433 (database App_Data/IxleMex.db, made from App_Data/IxleMex.sql when missing),
+# 127.0.0.1:1433 (database src/App_Data/IxleMex.db, made from src/App_Data/IxleMex.sql when missing),
 # Debian's fastcgi-mono-server4 for the web root on 127.0.0.1:9000 and Debian's nginx on
 # 127.0.0.1:8080 in front of it. Ctrl-C stops all three.
 set -euo pipefail
