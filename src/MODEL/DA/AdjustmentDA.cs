@@ -64,6 +64,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
 
+                throw;
             }
             return lstData;
         }
@@ -101,6 +102,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception )
             {
 
+                throw;
             }
 
 
@@ -126,6 +128,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
 
+                throw;
             }
             return lstData;
         }

@@ -37,6 +37,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception )
             {
 
+                throw;
             }
             return lstAnbar;
         }

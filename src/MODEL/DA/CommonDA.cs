@@ -785,6 +785,7 @@ namespace IxleMex.MODEL.DA
                     StrOut = path;
                     return 0;
                 }
+                regKey.Close();
                 return 3;
             }
             catch
@@ -818,7 +819,7 @@ namespace IxleMex.MODEL.DA
             RegistryKey regKey = Registry.LocalMachine;
             try
             {
-                regKey.CreateSubKey(APPRegPath + SubKey);
+                regKey.CreateSubKey(APPRegPath + SubKey)?.Close();
 
                 regKey = regKey.OpenSubKey(APPRegPath + SubKey, true);
 

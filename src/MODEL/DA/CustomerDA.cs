@@ -39,7 +39,7 @@ namespace IxleMex.MODEL.DA
                 }
             }
             catch (Exception ex)
-            { }
+            { throw; }
 
             return result;
         }
@@ -68,7 +68,7 @@ namespace IxleMex.MODEL.DA
                 }
             }
             catch (Exception ex)
-            { }
+            { throw; }
 
             return result;
         }
@@ -79,12 +79,12 @@ namespace IxleMex.MODEL.DA
             {
                 using (IDbConnection dapperConnection = new SqlConnection(_ConSTR))
                 {
-                    string cmdText = @"SELECT     MAX(CAST(CustomerCode AS int)) + 1 AS CustomerCode  FROM         dbo.Customer ";
+                    string cmdText = @"SELECT     ISNULL(MAX(CAST(CustomerCode AS int)), 0) + 1 AS CustomerCode  FROM         dbo.Customer ";
                     result = dapperConnection.QuerySingle<string>(cmdText, null, null, null, CommandType.Text);
                 }
             }
             catch (Exception ex)
-            { }
+            { throw; }
             return result;
         }
 
@@ -127,7 +127,7 @@ namespace IxleMex.MODEL.DA
                   Customer = dapperConnection.Query<CustomerDATA>(cmdText, new { CustomerId = CustomerId }, null, true, null, CommandType.Text).FirstOrDefault();
                 }
             }  catch (Exception ex)
-            {            }
+            { throw; }
             return Customer;
 
         }

@@ -38,6 +38,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
            aKitchen = null ;
+                throw;
             }
             return aKitchen;
 
@@ -56,7 +57,7 @@ namespace IxleMex.MODEL.DA
                 }
             }
             catch (Exception ex)
-            { }
+            { throw; }
 
             return result;
         }

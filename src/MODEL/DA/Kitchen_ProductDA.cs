@@ -34,7 +34,7 @@ namespace IxleMex.MODEL.DA
                 }
             }
             catch (Exception ex)
-            { }
+            { throw; }
             return result;
         }
 

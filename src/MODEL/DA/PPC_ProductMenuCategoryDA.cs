@@ -35,6 +35,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
 
+                throw;
             }
             return Result;
         }

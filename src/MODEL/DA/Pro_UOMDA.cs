@@ -32,6 +32,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             try
@@ -63,6 +64,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
             return theList;
         }

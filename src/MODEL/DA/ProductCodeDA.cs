@@ -36,6 +36,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
                
+                throw;
             }
             return R;
         }

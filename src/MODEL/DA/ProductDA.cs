@@ -78,6 +78,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
 
+                throw;
             }
             return Result;
         }
@@ -93,7 +94,7 @@ namespace IxleMex.MODEL.DA
 
                     string QueryText = @"SELECT     SalePrice     FROM  dbo.Product     WHERE  (ProductId = @ProductId) ";
 
-                    R = cn.QuerySingle<decimal>(QueryText,new {ProductId } , commandType: CommandType.Text);
+                    R = cn.QuerySingleOrDefault<decimal>(QueryText,new {ProductId } , commandType: CommandType.Text);
 
 
                 }
@@ -101,6 +102,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
                 
+                throw;
             }
             return R;
         }
