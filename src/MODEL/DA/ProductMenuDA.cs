@@ -34,6 +34,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception myException)
             {
+                throw;
             }
             return TitleItemsRetrived;
         }

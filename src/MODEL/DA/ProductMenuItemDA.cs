@@ -46,6 +46,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             for (int i = 0; i < myItems.Count; i++)
@@ -99,6 +100,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception myException)
             {
+                throw;
             }
             return TitleItemsRetrived;
         }

@@ -104,11 +104,12 @@ namespace IxleMex.MODEL.DA
                     string q = "SELECT   Exist " +
                     " FROM         dbo.Product_Anbar " +
                     " Where ProductId=@ProductId AND AnbarId=@AnbarId ";
-                    Exist = cnn.QuerySingle<decimal>(q, new { AnbarId, ProductId }, null, null, CommandType.Text);
+                    Exist = cnn.QuerySingleOrDefault<decimal>(q, new { AnbarId, ProductId }, null, null, CommandType.Text);
                 }
             }
             catch (Exception myException)
             {
+                throw;
             }
             return Exist;
         }
@@ -132,6 +133,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception myException)
             {
+                throw;
             }
             return Sum;
         }
@@ -155,6 +157,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception myException)
             {
+                throw;
             }
             return Sum;
         }
@@ -188,6 +191,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception myException)
             {
+                throw;
             }
             return Sum;
         }
@@ -211,6 +215,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception myException)
             {
+                throw;
             }
             return Sum;
         }

@@ -30,6 +30,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
             return theList;
         }

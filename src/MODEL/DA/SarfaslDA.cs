@@ -62,6 +62,7 @@ namespace IxleMex.MODEL.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
             }
@@ -82,6 +83,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return retval;
@@ -99,6 +101,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return retval;

@@ -131,12 +131,13 @@ namespace IxleMex.MODEL.DA
                 {
                     string Query = "select IntegerValue from Setup1 where Name=@Name";
 
-                    Content = db.QuerySingle<int>(Query, new { Name = Name });
+                    Content = db.QuerySingleOrDefault<int>(Query, new { Name = Name });
 
                 }
             }
             catch (Exception)
             {
+                throw;
             }
             return Content;
         }
@@ -226,12 +227,13 @@ namespace IxleMex.MODEL.DA
                 {
                     string Query = "select DateValue from Setup1 where Name=@Name";
 
-                    Content = db.QuerySingle<DateTime>(Query, new { Name = Name });
+                    Content = db.QuerySingleOrDefault<DateTime?>(Query, new { Name = Name }) ?? DateTime.Now;
 
                 }
             }
             catch (Exception)
             {
+                throw;
             }
             return Content;
         }

@@ -336,14 +336,14 @@ namespace IxleMex.MODEL.DA
                    " WHERE     (StatusId = 2) AND (Outer_Order = 0) AND " +
                    " (LocationId = @LocationId) AND (DeskNumber = @DeskNumber) ";
 
-                    MyReturn = conn.QuerySingle<int>(S, new
+                    MyReturn = conn.QueryFirstOrDefault<int>(S, new
                     {
                         LocationId = LocationId,
                         DeskNumber = DeskNumber
                     });
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             return MyReturn;
         }
 
@@ -469,6 +469,7 @@ namespace IxleMex.MODEL.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
             }
@@ -690,6 +691,7 @@ namespace IxleMex.MODEL.DA
                     }
                     catch (Exception ex)
                     {
+                        throw;
                     }
                 }
             }
@@ -1008,6 +1010,7 @@ namespace IxleMex.MODEL.DA
                 }
                 catch (Exception ex)
                 {                    
+                    MyReturn = ex.Message;
                 }
             }
 

@@ -33,6 +33,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
             return TheList;
         }

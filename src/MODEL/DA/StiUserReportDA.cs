@@ -39,6 +39,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
                 _UOMData = null;
+                throw;
             }
             return _UOMData;
         }

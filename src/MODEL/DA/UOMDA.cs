@@ -33,6 +33,7 @@ namespace IxleMex.MODEL.DA
             }
             catch (Exception ex)
             {
+                throw;
             }
             return TheList;
         }
@@ -55,6 +56,7 @@ namespace IxleMex.MODEL.DA
             catch (Exception ex)
             {
                 _UOMData = null;
+                throw;
             }
             return _UOMData;
         }
