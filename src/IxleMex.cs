@@ -1233,7 +1233,7 @@ using System;
         public List<RemotePrinterDATA> GetAllRemotePrinter(string Criteria)
         {
             RemotePrinterDA myRemotePrinterDa = new RemotePrinterDA();
-            return myRemotePrinterDa.GetAllRemotePrinterByDapper("");
+            return myRemotePrinterDa.GetAllRemotePrinterByDapper(Criteria);
         }
         #endregion
 
@@ -1498,6 +1498,7 @@ using System;
                 catch (Exception exp)
                 {
 
+                    throw;
                 }
             }
             #endregion
@@ -1611,6 +1612,7 @@ using System;
                 catch (Exception exp)
                 {
 
+                    throw;
                 }
             }
             #endregion
@@ -1703,6 +1705,7 @@ using System;
                 catch (Exception exp)
                 {
                     
+                    throw;
                 }
             }
             #endregion
@@ -1803,6 +1806,7 @@ using System;
                 catch (Exception exp)
                 {
                     
+                    throw;
                 }
             }
             #endregion
@@ -2167,7 +2171,7 @@ using System;
                     }
                     if (PrintKitchenForModir && FewPrintModir > 0)
                     {
-                        SetPrintEdited(DsKitchen, " بوفه", FewPrintModir, DefaultRestModirPrinterName, NewMode);
+                        SetPrintEdited(DsKitchen, myKitchen.KitchenName, FewPrintModir, DefaultRestModirPrinterName, NewMode);
                     }
                     DsKitchen = new KitchenEdited_DataSet();
                 }

@@ -24,7 +24,7 @@ namespace IxleMex.MODEL.DA
             {
                 using (IDbConnection db = new SqlConnection(_ConSTR))
                 {
-                    string strSql = " SELECT     TOP (100) PERCENT RemotePrinterId, RemotePrinterName  FROM    dbo.RemotePrinter  ORDER BY RemotePrinterName";
+                    string strSql = " SELECT     TOP (100) PERCENT RemotePrinterId, RemotePrinterName  FROM    dbo.RemotePrinter " + Criteria + " ORDER BY RemotePrinterName";
                     theList = db.Query<RemotePrinterDATA>(strSql).ToList();
                 }
             }
